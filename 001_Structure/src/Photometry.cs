@@ -171,9 +171,8 @@ namespace Structure
                 // lines.
                 List<string> lines = fileContent.Replace("\r", "").Split('\n').ToList();
 
-                PhotometryExport.PhotometricIESFunctions func = new PhotometryExport.PhotometricIESFunctions();
                 string[] outlines;
-                func.GetMultipleUseLine(lines, out outlines);
+                Landeno.PhotometryTools.IES.PhotometricIESFunctions.GetMultipleUseLine(lines, out outlines);
                 // Parsed with the current culture, so a decimal point can be read differently on a
                 // comma-decimal system; a negative value here selects C12.
                 double lumens = Double.Parse(outlines[1]);

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using File = System.IO.File;
 using Structure;
 using System.Globalization;
 

@@ -14,6 +14,7 @@ using Landeno.PhotometryTools.LDT;
 using Landeno.PhotometryTools;
 using Structure;
 using File = Structure.File;
+using PhotometricIESFunctions = Landeno.PhotometryTools.IES.PhotometricIESFunctions;
 
 namespace PhotometryExport
 {
@@ -1372,7 +1373,7 @@ namespace PhotometryExport
         /// <param name="module">the module of the dataItem of an article</param>
         /// <param name="lamps">here are lamp´s added</param>
         /// <param name="lampsWithLdc">here are ldc´s added, Note: we do support dynamic photometry generation only, because module ldc´s are only used for dynamic generations within inarchi cameras</param>
-        private static void FillLampListsWithModules(Module module, bool leoLetOverwrite, bool equipmentCanOverwrite, ref List<LampData> lamps, ref List<LampData> lampsWithLdc)
+        private static void FillLampListsWithModules(Structure.Module module, bool leoLetOverwrite, bool equipmentCanOverwrite, ref List<LampData> lamps, ref List<LampData> lampsWithLdc)
         {
             if (module != null)
             {
@@ -2238,17 +2239,17 @@ namespace PhotometryExport
 
         private static Degree GetDegreeForRotationAngle(int angle)
         {
-            // Only exact quarter turns rotate. Any other angle, such as 45, maps to NoRotation.
+            // Only exact quarter turns rotate. Any other angle, such as 45, maps to Degree0.
             switch (angle)
             {
                 case 90:
-                    return Degree.NinetyDegree;
+                    return Degree.Degree90;
                 case 180:
-                    return Degree.HundredEightyDegree;
+                    return Degree.Degree180;
                 case 270:
-                    return Degree.TwoHundretSeventyDegree;
+                    return Degree.Degree270;
                 default:
-                    return Degree.NoRotation;
+                    return Degree.Degree0;
             }
         }
 
@@ -2541,7 +2542,7 @@ namespace PhotometryExport
             // for the line itself.
             if (lampLine == null || lampLine.Length < 13)
             {
-                ipf.GetMultipleUseLine(ldcLines, out lampLine);
+                PhotometricIESFunctions.GetMultipleUseLine(ldcLines, out lampLine);
             }
 
             if (lampLine.Length > 1)
@@ -2763,13 +2764,13 @@ namespace PhotometryExport
 
             var values = new Dictionary<int, List<string>>();
 
-            ipf.CreateDictonairyOfValues(ldcLines, out values);
+            values = PhotometricIESFunctions.GetHorizontalAngleValues(ldcLines);
 
             //cancel method
             if (values == null)
                 return ldcLines;
 
-            int startValuesAt = ipf.GetValuesStartIndex(ldcLines);
+            int startValuesAt = PhotometricIESFunctions.GetValuesStartIndex(ldcLines);
             // Everything from the first value line to the end is dropped and then rebuilt from the
             // parsed dictionary. The header lines above startValuesAt are kept unchanged.
             returnValuesLines.RemoveRange(startValuesAt, ldcLines.Count - startValuesAt);

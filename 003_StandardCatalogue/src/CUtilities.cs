@@ -10,6 +10,7 @@ using System.Security.Principal;
 using ModelText.ModelDom.Events;
 using ModelText.ModelDom.Nodes;
 using NewDatabaseSupport;
+using CatalogueResource = StandardCatalogue.Properties.Localization.CatalogueResource;
 
 namespace StandardCatalogue
 {
@@ -45,7 +46,7 @@ namespace StandardCatalogue
       }
 
       // Open database connection
-      if (dba.State == Structure.eDabState.Closed)
+      if (dba.State == System.Data.ConnectionState.Closed)
       {
         // The connection is opened only from the Closed state.
         dba.OpenDBConnection();

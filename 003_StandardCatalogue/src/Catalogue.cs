@@ -29,6 +29,7 @@ using SearchTableWorks.SearchContainerStructures.QueryFunctions;
 using SearchTableWorks.SearchInformationClasses;
 using Structure;
 using CatalogueResource = StandardCatalogue.Properties.Localization.CatalogueResource;
+using File = System.IO.File;
 
 #endregion
 
@@ -1590,7 +1591,8 @@ namespace StandardCatalogue
         private void ClearSearch()
         {
             // bug fix - reduce memory usage for DataGridView (when a lot of articles has been searched)
-            SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) // kernel32 exists only on Windows
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
 
             this.m_SearchContainer.Reset();
         }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
+using CatalogueResource = StandardCatalogue.Properties.Localization.CatalogueResource;
 
 namespace StandardCatalogue
 {

@@ -1,0 +1,5 @@
+using System.Reflection;
+
+[assembly: AssemblyTitle("Quendal luminaire catalogue")]
+[assembly: AssemblyProduct("Quendal luminaire catalogue")]
+[assembly: AssemblyVersion("1.0.0.0")]

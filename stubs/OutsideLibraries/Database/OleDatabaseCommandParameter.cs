@@ -1,0 +1,24 @@
+// Stands in for the outside DB library (Jet/OleDb layer): the named command parameters of Dial.Data.OleDatabases,
+// bound by DBI.DBInterface to the [Name:] markers of the SQL.
+using System.Collections.Generic;
+using System.Data.OleDb;
+
+namespace Dial.Data.OleDatabases
+{
+    public class OleDatabaseCommandParameter
+    {
+        public OleDatabaseCommandParameter(string name, OleDbType type, object value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; }
+
+        public object Value { get; }
+    }
+
+    public class OleDatabaseCommandParameterCollection<T> : List<T>
+    {
+    }
+}
