@@ -336,32 +336,32 @@ namespace Structure
             // the branches is checked last, so it wins over any feature result.
             if (m_Part == string.Empty)
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFiles);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTexts);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFiles);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTexts);
             }
 
             else if (m_Part == "Lamp")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesLamp);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsLamp);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesLamp);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsLamp);
             }
 
             else if (m_Part == "Group" || m_Part == "GroupLamp")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesGroup);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsGroup);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesGroup);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsGroup);
             }
 
             else if (m_Part == "Accessory")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesAccessory);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsAccessory);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesAccessory);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsAccessory);
             }
 
             else if (m_Part == "AccessoryCombi")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesAccessoryCombi);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsAccessoryCombi);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesAccessoryCombi);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsAccessoryCombi);
             }
 
             // This licensee gets every tab whatever the part or the features. The name is
@@ -416,32 +416,32 @@ namespace Structure
 
             if (m_Part == string.Empty)
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFiles);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTexts);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFiles);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTexts);
             }
             
             else if (m_Part == "Lamp")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesLamp);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsLamp);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesLamp);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsLamp);
             }
 
             else if (m_Part == "Group")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesGroup);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsGroup);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesGroup);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsGroup);
             }
 
             else if (m_Part == "Accessory")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesAccessory);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsAccessory);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesAccessory);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsAccessory);
             }
             
             else if (m_Part == "AccessoryCombi")
             {
-                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalFilesAccessoryCombi);
-                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures.AdditionalTextsAccessoryCombi);
+                m_HasAdditionalFiles = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalFilesAccessoryCombi);
+                m_HasAdditionalTexts = ToolLicense.HasLicenseFeature(licenseKey, LicenseFeatures1.AdditionalTextsAccessoryCombi);
             }
             
             // The same licensee override as in the constructor with a database path.

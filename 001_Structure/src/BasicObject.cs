@@ -51,23 +51,22 @@ namespace Structure
         }
 
         /// <summary>
-        /// The BasicObjects this object holds in its public properties, directly or in a list.
+        /// The BasicObjects this object holds in its fields, directly or in a list.
         /// </summary>
         public ArrayList GetSubNodes()
         {
             ArrayList subNodes = new ArrayList();
-            foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (property.GetIndexParameters().Length > 0)
-                    continue;
-                object value = property.GetValue(this, null);
-                if (value is BasicObject)
-                    subNodes.Add(value);
-                else if (value is IEnumerable && !(value is string))
-                    foreach (object item in (IEnumerable)value)
-                        if (item is BasicObject)
-                            subNodes.Add(item);
-            }
+            for (Type type = GetType(); type != typeof(object); type = type.BaseType)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(this);
+                    if (value is BasicObject)
+                        subNodes.Add(value);
+                    else if (value is IEnumerable && !(value is string))
+                        foreach (object item in (IEnumerable)value)
+                            if (item is BasicObject)
+                                subNodes.Add(item);
+                }
             return subNodes;
         }
 

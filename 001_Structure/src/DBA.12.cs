@@ -316,7 +316,7 @@ namespace Structure
 
                     // This must run after MountingType and DialDefined are set, because both are
                     // inputs to the lookup.
-                    mounting.DialuxMountingType = GetDialuxMountingTypeID(mounting.MountingType, mounting.DialDefined, transaction);
+                    mounting.RalnerenMountingType = GetDialuxMountingTypeID(mounting.MountingType, mounting.DialDefined, transaction);
             }
 
             return (mounting);

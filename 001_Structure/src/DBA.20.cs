@@ -421,7 +421,7 @@ namespace Structure
                 {
 
                     // Prevent duplicate info items for "GUID"
-                    foreach (Structure.LUMsearchManufFeatures.Container.NumberedObject item in lumsearchApplication.ContentList)
+                    foreach (NumberedObject item in lumsearchApplication.ContentList)
                     {
                         // Only the first UpdateGuid item that DialDefined marks is looked at. If
                         // that GUID already exists in the database, it is replaced with a fresh
@@ -448,7 +448,7 @@ namespace Structure
 
                     // Create links to existing nodes or new ones if not available	
 
-                    foreach (LUMsearchManufFeatures.Container.NumberedObject item in lumsearchApplication.ContentList)
+                    foreach (NumberedObject item in lumsearchApplication.ContentList)
                     {
                         int SortNo = item.SortNo;
                         // Language-dependent items are sent to the next branch, not saved as plain
@@ -579,7 +579,7 @@ namespace Structure
                     // insert the new entries
                     int ApplicationId = lumsearchApplication.ID;
                     // create links to existing nodes or new ones if not available	
-                    foreach (LUMsearchManufFeatures.Container.NumberedObject item in lumsearchApplication.ContentList)
+                    foreach (NumberedObject item in lumsearchApplication.ContentList)
                     {
                         int SortNo = item.SortNo;
                         if (item.Content is Information && !(item.Content is LanguageDependentInformation))

@@ -169,7 +169,7 @@ namespace Structure
             }
 
             //Application node
-            application.NodeType = NodeTypes.LUMsearchApplication;
+            application.NodeType = (int)NodeTypes.LUMsearchApplication;
             application.ID = applicationNodeID;
             application.NodeSubType = nodeSubTypeID;
 

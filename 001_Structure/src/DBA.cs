@@ -48,7 +48,7 @@ namespace Structure
                 // set in the status flags. The status is read as a 64-bit value and masked, so
                 // other bits set alongside Obsolet do not matter: a row is dropped only if that
                 // one bit is on.
-                if ((res.Rows[i]["ArticleStatusID"] == System.DBNull.Value) || ((Convert.ToUInt64(res.Rows[i]["ArticleStatusID"]) & (uint)StructureEnums.ArticleSatus.Obsolet) != (uint)StructureEnums.ArticleSatus.Obsolet))
+                if ((res.Rows[i]["ArticleStatusID"] == System.DBNull.Value) || ((Convert.ToUInt64(res.Rows[i]["ArticleStatusID"]) & (uint)StructureEnums.ArticleStatus.Obsolet) != (uint)StructureEnums.ArticleStatus.Obsolet))
                 {
                     // The item ID is the row position in the query result, not a database key, so
                     // it is only meaningful within this one returned list and shifts if rows are

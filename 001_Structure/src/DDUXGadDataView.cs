@@ -13,7 +13,7 @@ namespace Structure
     /// </summary>
     public enum LightDirection { Down = 1, Front = 2, Side = 4 };
 
-    public enum UpDownType { BestFit, Rotation, UseDefaultValue };
+    public enum UpDownType { BestFit, Rotation, UseDefaultValue, Saturation };
 
     /// <summary>
     /// Each bit is one licence feature; existing bit positions must not change or stored licences

@@ -540,9 +540,9 @@ namespace Structure
 
             var comParam = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             comParam.Add(new OleDatabaseCommandParameter("[ValuesAttributeId:]", OleDbType.VarChar, 1286));
-            var resultTable = productDatabaseAccess.ExecuteDBQuery(sqlFetchedArticleAttribute, comParam, false);
+            var articleTable = productDatabaseAccess.ExecuteDBQuery(sqlFetchedArticleAttribute, comParam, false);
 
-            foreach (DataRow cRow in resultTable.Rows)
+            foreach (DataRow cRow in articleTable.Rows)
             {
                 var artNodeId = Convert.ToInt32(cRow["ArticleNodeId"]);
 
@@ -1597,7 +1597,7 @@ namespace Structure
                                 if (!mountingOptional.Mountings.Exists(x => x.MountingType == replicationIdTuple.Item3))
                                 {
                                     var newMounting = new Mounting();
-                                    newMounting.DialuxMountingType = replicationIdTuple.Item3;
+                                    newMounting.RalnerenMountingType = replicationIdTuple.Item3;
                                     newMounting.DialDefined = 1;
                                     newMounting.MountingType = replicationIdTuple.Item3;
                                     currentArticleMountings.Mountings.Add(newMounting);

@@ -181,7 +181,7 @@ namespace Structure
         /// </summary>
         public DesignCategory()
         {
-            NodeType = NodeTypes.DesignCategory;
+            NodeType = (int)NodeTypes.DesignCategory;
         }
         /// <summary>
         /// Design category with special Nodesubtype usefull for LDicts and other uses.
@@ -189,7 +189,7 @@ namespace Structure
         /// <param name="nodeSubType">IDof the nodeSubType</param>
         public DesignCategory(int nodeSubType)
         {
-            NodeType = NodeTypes.DesignCategory;
+            NodeType = (int)NodeTypes.DesignCategory;
             NodeSubType = nodeSubType;
         }
         #endregion Construction

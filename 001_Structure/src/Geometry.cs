@@ -423,7 +423,7 @@ namespace Structure
         /// </summary>
         public Geometry()
         {
-            this.NodeType = NodeTypes.Geometry;
+            this.NodeType = (int)NodeTypes.Geometry;
         }
 
         /// <summary>
@@ -432,7 +432,7 @@ namespace Structure
         /// <param name="id">ID of the node</param>
         public Geometry(int id)
         {
-            this.NodeType = NodeTypes.Geometry;
+            this.NodeType = (int)NodeTypes.Geometry;
             this.ID = id;
         }
         #endregion Construction

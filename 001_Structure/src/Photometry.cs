@@ -193,12 +193,12 @@ namespace Structure
 
                 if (measurementType < 0) return PhotometryMeasurementType.C12;
 
-                // Type B needs all three: line 26 equal to "1", a non-negative value on line 27,
+                // An absolute LDT needs all three: line 26 equal to "1", a non-negative value on line 27,
                 // and line 23 within the LOR tolerance.
                 if (!IsWithinLorToleranceFactor(fileContent))
                     return PhotometryMeasurementType.C;
 
-                return PhotometryMeasurementType.B;
+                return PhotometryMeasurementType.LdtAbsolutePhotometry;
             }
 
             //no valid type found

@@ -1,7 +1,6 @@
 // Stand-in for the outside "ModelText" HTML control (ModelText.ModelEditControl.ScrollableControl): a plain control
 // that shows an HTML document's text in a read-only text box. It keeps no document tree, so the document has no
 // child nodes and its links are not clickable.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -13,7 +12,7 @@ namespace ModelText.ModelEditControl
 {
     public class ScrollableControl : Control
     {
-        private readonly TextBox _text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+        private readonly RichTextBox _text = new RichTextBox { ReadOnly = true, Dock = DockStyle.Fill };
 
         public ScrollableControl()
         {
@@ -36,9 +35,9 @@ namespace ModelText.ModelEditControl
 
     public class ModelEdit : IDomNode, IDomNodeList
     {
-        private readonly TextBox _text;
+        private readonly RichTextBox _text;
 
-        internal ModelEdit(TextBox text)
+        internal ModelEdit(RichTextBox text)
         {
             _text = text;
         }
@@ -75,7 +74,7 @@ namespace ModelText.ModelEditControl
         {
             string html = Regex.Replace(reader.ReadToEnd(), @"<head.*?</head>|<!DOCTYPE[^>]*>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
             html = Regex.Replace(html, @"\s+", " ");
-            html = Regex.Replace(html, @"<br\s*/?>|</p>|</div>|</li>|</h\d>", Environment.NewLine, RegexOptions.IgnoreCase);
+            html = Regex.Replace(html, @"<br\s*/?>|</p>|</div>|</li>|</h\d>", "\n", RegexOptions.IgnoreCase);
             _text.Text = WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty)).Trim();
         }
     }

@@ -75,8 +75,5 @@ namespace Landeno.Ralneren.LuminaireDataTools
     }
 }
 
-namespace Landeno.Ralneren.LuminaireDataTools.DatabaseConstants
-{
-    // Only imported (001 DBA.11.cs); nothing of it is used.
-    public static class DatabaseConstantsPlaceholder { }
-}
+// Only imported (001 DBA.11.cs:27); nothing of it is used.
+namespace Landeno.Ralneren.LuminaireDataTools.DatabaseConstants { internal class NamespaceMarker { } }

@@ -545,7 +545,7 @@ namespace StandardCatalogue.Properties.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 13.
+        ///   Looks up a localized string similar to 12.
         /// </summary>
         internal static string constNormFontSize {
             get {
@@ -689,7 +689,7 @@ namespace StandardCatalogue.Properties.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Create PDF datasheet.
+        ///   Looks up a localized string similar to Create datasheet.
         /// </summary>
         internal static string CreatePdfToolTipText {
             get {
@@ -1287,7 +1287,7 @@ namespace StandardCatalogue.Properties.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Add to the design project.
+        ///   Looks up a localized string similar to Add to project.
         /// </summary>
         internal static string SendToDialuxButtonToolTipText {
             get {
@@ -1296,7 +1296,7 @@ namespace StandardCatalogue.Properties.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Add to my luminaire database.
+        ///   Looks up a localized string similar to Add to my database.
         /// </summary>
         internal static string SendToMyDatabaseButtonToolTip {
             get {
