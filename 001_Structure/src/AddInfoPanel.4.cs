@@ -491,7 +491,7 @@ namespace Structure
                 entry.LangDepInfos.Add( LangDepInfo );
             }
 
-            foreach ( Dial.IO.Information BasicInfo in group.Infos )
+            foreach ( Information BasicInfo in group.Infos )
             {
                 entry.Infos.Add( BasicInfo );
             }
@@ -544,7 +544,7 @@ namespace Structure
 
             // Every item in entry.Infos is appended, including those copied from group.Infos
             // above.
-            foreach ( Dial.IO.Information _Info in entry.Infos )
+            foreach ( Information _Info in entry.Infos )
             {
                 NumberedObject NBiO = new NumberedObject();
                 NBiO.Content = _Info;

@@ -497,7 +497,7 @@ namespace Structure
             WHERE Node.NodeTypeID=[NodeTypeID:] AND LanguageDependentInfo.DialDefined=1 AND LanguageDependentInfo.LanguageDependentInfoTypeID=[LangDepInfoTypeID:] AND LanguageDependentInfo.LanguageID=0 AND LanguageDependentInfoNum.DialDefined=1 AND LanguageDependentInfoNum.LanguageID=0 AND LanguageDependentInfoNum.LanguageDependentInfoTypeID=[LangDepInfoTypeIDNum:] ORDER BY " + orderByField;
 
             var parameters = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            var langDepInfoTypeIdName = new OleDatabaseCommandParameter("LangDepInfoTypeIdName", System.Data.OleDb.OleDbType.Integer, 0);
+            var langDepInfoTypeIdName = new OleDatabaseCommandParameter("LangDepInfoTypeID", System.Data.OleDb.OleDbType.Integer, 0);
             var langDepInfoTypeIdNum = new OleDatabaseCommandParameter("LangDepInfoTypeIdNum", System.Data.OleDb.OleDbType.Integer, 1);
             var nodeTypeId = new OleDatabaseCommandParameter("NodeTypeID", System.Data.OleDb.OleDbType.Integer, (int)EntityTypes.Article);
             parameters.Add(langDepInfoTypeIdName);

@@ -362,7 +362,7 @@ namespace Structure
         /// Information record of type LampDeleted with content "0". Returns false, after rolling
         /// back when it owns the transaction, if any step throws.
         /// </summary>
-        public Boolean DeleteLamp(Int32 nodeID, Boolean removeLinks, bool transaction = true)
+        public Boolean DeleteLamp(Int32 nodeID, Boolean removeLinks = true, bool transaction = true)
         {
             if (transaction)
             {

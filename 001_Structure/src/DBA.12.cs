@@ -1013,7 +1013,7 @@ namespace Structure
             return (result);
         }
 
-        public LampGeometry GetLampUsingFileCache(int nodeID, int langID, bool transaction)
+        public LampGeometry GetLampUsingFileCache(int nodeID, int langID = 0, bool transaction = false)
         {
             
             // The earlier setting is saved and put back afterwards, so a caller that had file

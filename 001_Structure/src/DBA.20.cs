@@ -260,7 +260,7 @@ namespace Structure
         /// <param name="parameters"></param>
         /// <param name="transaction"></param>
         /// <returns></returns>
-        public DataTable ExecuteDBQuery(string sqlQuery, Dial.Data.OleDatabases.OleDatabaseCommandParameterCollection<Dial.Data.OleDatabases.OleDatabaseCommandParameter> parameters, bool transaction)
+        public DataTable ExecuteDBQuery(string sqlQuery, Dial.Data.OleDatabases.OleDatabaseCommandParameterCollection<Dial.Data.OleDatabases.OleDatabaseCommandParameter> parameters = null, bool transaction = false)
         {
             // Only the Closed state triggers an open. Other states are passed straight to the
             // query.
@@ -278,7 +278,7 @@ namespace Structure
         /// <param name="parameters"></param>
         /// <param name="transaction"></param>
         /// <returns></returns>
-        public int ExecuteDBNonQuery(string sqlQuery, Dial.Data.OleDatabases.OleDatabaseCommandParameterCollection<Dial.Data.OleDatabases.OleDatabaseCommandParameter> parameters, bool transaction)
+        public int ExecuteDBNonQuery(string sqlQuery, Dial.Data.OleDatabases.OleDatabaseCommandParameterCollection<Dial.Data.OleDatabases.OleDatabaseCommandParameter> parameters = null, bool transaction = false)
         {
             // Unlike ExecuteDBQuery, this does not open a closed connection, so the connection
             // must already be open.

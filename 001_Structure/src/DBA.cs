@@ -463,7 +463,7 @@ namespace Structure
         /// null when no row has that ID; the database is queried for the checksum even on a cache
         /// hit.
         /// </summary>
-        public byte[] GetFileContentUsingFileCache(int fileContentID, bool transaction)
+        public byte[] GetFileContentUsingFileCache(int fileContentID, bool transaction = false)
         {
             if(_deactivateFileCache)
             {

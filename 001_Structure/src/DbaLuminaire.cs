@@ -166,9 +166,9 @@ namespace Structure
                     SaveArticleStatus(newID, luminaire.Status, true);
 
                     //Link via article-section
-                    if (!CheckLinkInDB(columnValue: 1, childTableNameID: StructureEnums.TableNames.Node, childID: newID, parentTableNameID: StructureEnums.TableNames.Node, transaction: true))
+                    if (!CheckLinkInDB(parentID: 1, childTable: StructureEnums.TableNames.Node, childID: newID, parentTable: StructureEnums.TableNames.Node, transaction: true))
                     {
-                        CreateLink(columnValue: 1, childTableNameID: StructureEnums.TableNames.Node, childID: newID, parentTableNameID: StructureEnums.TableNames.Node);
+                        CreateLink(parentId: 1, childTable: StructureEnums.TableNames.Node, childId: newID, parentTable: StructureEnums.TableNames.Node);
                     }
 
                     //save all-informations
@@ -188,11 +188,11 @@ namespace Structure
                         // have been written.
                         if (g.LinkOnly)
                         {
-                            if (!CheckLinkInDB(columnValue: newID, childTableNameID: StructureEnums.TableNames.Node
-                                    , childID: g.ID, parentTableNameID: StructureEnums.TableNames.Node, transaction: true))
+                            if (!CheckLinkInDB(parentID: newID, childTable: StructureEnums.TableNames.Node
+                                    , childID: g.ID, parentTable: StructureEnums.TableNames.Node, transaction: true))
                             {
-                                CreateLink(columnValue: newID, childTableNameID: StructureEnums.TableNames.Node
-                                    , childID: g.ID, parentTableNameID: StructureEnums.TableNames.Node);
+                                CreateLink(parentId: newID, childTable: StructureEnums.TableNames.Node
+                                    , childId: g.ID, parentTable: StructureEnums.TableNames.Node);
                             }
                         }
                         else
@@ -208,11 +208,11 @@ namespace Structure
                         // without LinkOnly throws.
                         if (designCategorie.LinkOnly)
                         {
-                            if (!CheckLinkInDB(columnValue: newID, childTableNameID: StructureEnums.TableNames.Node, 
-                                childID: designCategorie.ID, parentTableNameID: StructureEnums.TableNames.Node, transaction: true))
+                            if (!CheckLinkInDB(parentID: newID, childTable: StructureEnums.TableNames.Node, 
+                                childID: designCategorie.ID, parentTable: StructureEnums.TableNames.Node, transaction: true))
                             {
-                                CreateLink(columnValue: newID, childTableNameID: StructureEnums.TableNames.Node,
-                                    childID: designCategorie.ID, parentTableNameID: StructureEnums.TableNames.Node);
+                                CreateLink(parentId: newID, childTable: StructureEnums.TableNames.Node,
+                                    childId: designCategorie.ID, parentTable: StructureEnums.TableNames.Node);
                             }
                         }
                         else
@@ -424,11 +424,11 @@ namespace Structure
                 // Same rule as for new articles: groups must be LinkOnly, or the update throws.
                 if (g.LinkOnly)
                 {
-                    if (!CheckLinkInDB(columnValue: luminaire.ID, childTableNameID: StructureEnums.TableNames.Node,
-                        childID: g.ID, parentTableNameID: StructureEnums.TableNames.Node, transaction: true))
+                    if (!CheckLinkInDB(parentID: luminaire.ID, childTable: StructureEnums.TableNames.Node,
+                        childID: g.ID, parentTable: StructureEnums.TableNames.Node, transaction: true))
                     {
-                        CreateLink(columnValue: luminaire.ID, childTableNameID: StructureEnums.TableNames.Node,
-                            childID: g.ID, parentTableNameID: StructureEnums.TableNames.Node);
+                        CreateLink(parentId: luminaire.ID, childTable: StructureEnums.TableNames.Node,
+                            childId: g.ID, parentTable: StructureEnums.TableNames.Node);
                     }
                 }
                 else
@@ -442,11 +442,11 @@ namespace Structure
             {
                 if (designCategorlie.LinkOnly)
                 {
-                    if (!CheckLinkInDB(columnValue: luminaire.ID, childTableNameID: StructureEnums.TableNames.Node,
-                        childID: designCategorlie.ID, parentTableNameID: StructureEnums.TableNames.Node, transaction: true))
+                    if (!CheckLinkInDB(parentID: luminaire.ID, childTable: StructureEnums.TableNames.Node,
+                        childID: designCategorlie.ID, parentTable: StructureEnums.TableNames.Node, transaction: true))
                     {
-                        CreateLink(columnValue: luminaire.ID, childTableNameID: StructureEnums.TableNames.Node,
-                            childID: designCategorlie.ID, parentTableNameID: StructureEnums.TableNames.Node);
+                        CreateLink(parentId: luminaire.ID, childTable: StructureEnums.TableNames.Node,
+                            childId: designCategorlie.ID, parentTable: StructureEnums.TableNames.Node);
                     }
                 }
                 else

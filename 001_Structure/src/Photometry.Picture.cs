@@ -7,6 +7,7 @@ using System.Text;
 using Landeno.PhotometryTools.Core;
 using Landeno.PhotometryTools.IES;
 using Landeno.PhotometryTools.LDT;
+using StructureEnums;
 
 namespace Structure
 {

@@ -2,7 +2,6 @@
 // it watches the design program that the catalogue sends luminaires to. Here the design program counts as running while
 // its folder (Landeno.Ralneren.LuminaireDataTools.DesignProgramHost.Folder) exists.
 using System;
-using System.IO;
 using System.Threading;
 using Dial.Catalogues.PeripheryObserver.EventArgs;
 using Dial.Catalogues.PeripheryObserver.PeripheryWatchers;
@@ -80,7 +79,7 @@ namespace Dial.Catalogues.PeripheryObserver.PeripheryWatchers
 
         public PeripheryState GetState()
         {
-            bool running = Directory.Exists(DesignProgramHost.Folder);
+            bool running = DesignProgramHost.IsRunning;
             PeripheryState state = !running ? PeripheryState.NotRunning : _wasRunning ? PeripheryState.Unchanged : PeripheryState.Changed;
             _wasRunning = running;
             return state;

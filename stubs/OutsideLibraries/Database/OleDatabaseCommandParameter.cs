@@ -1,5 +1,6 @@
 // Stands in for the outside DB library (Jet/OleDb layer): the named command parameters of Dial.Data.OleDatabases,
 // bound by DBI.DBInterface to the [Name:] markers of the SQL.
+using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 
@@ -10,7 +11,8 @@ namespace Dial.Data.OleDatabases
         public OleDatabaseCommandParameter(string name, OleDbType type, object value)
         {
             Name = name;
-            Value = value;
+            // Like OleDb, a date parameter given as text is converted to a date.
+            Value = (type == OleDbType.Date || type == OleDbType.DBTimeStamp) && value is string text ? Convert.ToDateTime(text) : value;
         }
 
         public string Name { get; }

@@ -29,3 +29,4 @@ namespace DBTrace { internal class NamespaceMarker { } }
 namespace DBMerger { internal class NamespaceMarker { } }
 namespace DBDifferenceManager { internal class NamespaceMarker { } }
 namespace DBA_Exceptions { internal class NamespaceMarker { } }
+namespace Landeno.Ralneren.VR { internal class NamespaceMarker { } }
