@@ -24,6 +24,24 @@ namespace Structure
         /// </summary>
         public bool LampCanOverridePhotometry { get; set; } = true;
 
+        /// <summary>
+        /// The number of lamps the equipment drives (1 unless stored).
+        /// </summary>
+        public int NoLamps
+        {
+            get { return (int)GetDialDefinedInfoValue(InfoTypes.NumberOfLamps, 1d); }
+            set { SetDialDefinedInfoValue(InfoTypes.NumberOfLamps, (double)value); }
+        }
+
+        /// <summary>
+        /// The total load in W, stored as for a module.
+        /// </summary>
+        public double TotalLoad
+        {
+            get { return GetDialDefinedInfoValue(InfoTypes.Light_TotalLoad, 0d); }
+            set { SetDialDefinedInfoValue(InfoTypes.Light_TotalLoad, value); }
+        }
+
         public Equipment()
         {
             NodeSubType = (int)NodeSubTypes.EquipmentGeometry;

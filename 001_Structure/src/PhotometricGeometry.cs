@@ -29,6 +29,24 @@ namespace Structure
             get { return PhotoData != null && PhotoData.LampCanOverridePhotometry; }
         }
 
+        /// <summary>
+        /// The rotation of the photometry about the vertical axis, in degrees.
+        /// </summary>
+        public double LDCRotation
+        {
+            get { return GetDialDefinedInfoValue(InfoTypes.LdcRotation, 0d); }
+            set { SetDialDefinedInfoValue(InfoTypes.LdcRotation, value); }
+        }
+
+        /// <summary>
+        /// Whether the photometry's sizes replace those of the 3D model.
+        /// </summary>
+        public bool OverrideModelGeometry
+        {
+            get { return GetDialDefinedInfoValue(InfoTypes.OverrideModelGeometry, 0d) != 0; }
+            set { SetDialDefinedInfoValue(InfoTypes.OverrideModelGeometry, value ? 1d : 0d); }
+        }
+
         public PhotometricGeometry()
         {
             NodeSubType = (int)NodeSubTypes.PhotometricGeometry;

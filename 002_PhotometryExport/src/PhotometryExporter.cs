@@ -641,8 +641,8 @@ namespace PhotometryExport
                 if (article.MountingNode != null)
                 {
                     //if article is wallmount zero deg rotate leo because of ulysses rendering
-                    if (article.MountingNode.DialuxMountingType == (int)Constants.ULDMountingTypes.ULD_MOUNTING_WALLFLOOR_PARALLEL ||
-                        article.MountingNode.DialuxMountingType == (int)Constants.ULDMountingTypes.ULD_MOUNTING_MOUNT_SERP)
+                    if (article.MountingNode.RalnerenMountingType == (int)Constants.ULDMountingTypes.ULD_MOUNTING_WALLFLOOR_PARALLEL ||
+                        article.MountingNode.RalnerenMountingType == (int)Constants.ULDMountingTypes.ULD_MOUNTING_MOUNT_SERP)
                     {
                         wallMount = true;
                     }

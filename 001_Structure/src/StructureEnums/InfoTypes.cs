@@ -35,6 +35,9 @@ namespace StructureEnums
         UpdateGUID = 25,
         Ean = 31,
         LanguageDependentContent = 39,
+        NumberOfLamps = 42,
+        LdcRotation = 43,
+        OverrideModelGeometry = 44,
         NAME = LanguageDependentContent // LUMsearchApplication.GetName on the names DBA stores as 39
     }
 

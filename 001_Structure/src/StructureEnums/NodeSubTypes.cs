@@ -27,6 +27,7 @@ namespace StructureEnums
         PhotometricSearch_File = 9,
         LUMsearch2_0Application = 10,
         PhotometricSearch_Applications = LUMsearch2_0Application,
+        DCIP = 25, // the IP design category (LUMsearchInfoToStructureFixer: by name and as subtype 25)
         Filter = 31,
         Module = 32,
         CP_TEMPLATE = 48

@@ -112,16 +112,17 @@ namespace DBI
             foreach (var parameter in parameters ?? Enumerable.Empty<OleDatabaseCommandParameter>())
             {
                 string name = "@" + parameter.Name.Trim('[', ']', ':').ToLowerInvariant();
+                // An enum or a char goes in as its number, as OleDb converted it for an Integer parameter.
                 if (!command.Parameters.Contains(name))
-                    command.Parameters.Add(new SqliteParameter(name, parameter.Value is Enum ? Convert.ToInt32(parameter.Value)
-                        : parameter.Value is char ? parameter.Value.ToString() : parameter.Value ?? DBNull.Value));
+                    command.Parameters.Add(new SqliteParameter(name, parameter.Value is Enum || parameter.Value is char ? Convert.ToInt32(parameter.Value) : parameter.Value ?? DBNull.Value));
             }
             return command;
         }
 
         /// <summary>
         /// Reads the result as Jet did: a column that stands twice (SELECT * over a join) is named Table.Column;
-        /// expression columns (no declared type) are typed object.
+        /// expression columns (no declared type) are typed object. SQLite names a column that a parenthesised join
+        /// holds twice Column:1; Jet names it Column.
         /// </summary>
         private static DataTable Query(SqliteCommand command)
         {
@@ -129,7 +130,7 @@ namespace DBI
             using (var reader = command.ExecuteReader())
             {
                 var table = new DataTable();
-                var names = Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToList();
+                var names = Enumerable.Range(0, reader.FieldCount).Select(i => Regex.Replace(reader.GetName(i), @":\d+$", "")).ToList();
                 var schema = names.Distinct(StringComparer.OrdinalIgnoreCase).Count() < names.Count ? reader.GetSchemaTable() : null;
                 for (int i = 0; i < names.Count; i++)
                     table.Columns.Add(names.Count(n => string.Equals(n, names[i], StringComparison.OrdinalIgnoreCase)) > 1 ? schema.Rows[i]["BaseTableName"] + "." + names[i] : names[i],
