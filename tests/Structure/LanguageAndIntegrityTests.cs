@@ -4,6 +4,7 @@ using System.Text;
 using Structure;
 using StructureEnums;
 using Xunit;
+using File = Structure.File;
 
 namespace BackEnd.Tests.Structure
 {
@@ -46,8 +47,11 @@ namespace BackEnd.Tests.Structure
         }
 
         [Fact]
-        public void StructureCheckPassesTheTemplateAndCountsALinkTheRulesForbid()
+        public void StructureCheckPassesAnArticleWithGeometryAndPictureAndCountsALinkTheRulesForbid()
         {
+            var article = new Article("A-1") { Picture = new File(new byte[] { 1 }) { FileName = "a.jpg" } };
+            article.Geometries.Add(new Geometry { NodeSubType = (int)NodeSubTypes.LuminaireCase });
+            Dba.SaveSimpleLuminaire(article, true);
             var worker = new BackgroundWorker();
             Assert.True(Dba.CheckDBStructure(worker, new DoWorkEventArgs(null)).Result);
 

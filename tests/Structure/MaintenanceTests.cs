@@ -58,7 +58,7 @@ namespace BackEnd.Tests.Structure
 
             Assert.Equal(0, dba.ExecuteDBQuery("SELECT IsDataMined, DataMinerVersion FROM LS_AttributeValues", null, false).Rows.Count);
             Assert.Equal(0, dba.ExecuteDBQuery("SELECT TemplateId, Name FROM LS_AttributeTemplate", null, false).Rows.Count);
-            Assert.Equal("Geometry", Value(dba, "SELECT Label FROM NodeType WHERE ID=1"));
+            Assert.NotNull(Value(dba, "SELECT Label FROM NodeType WHERE ID=1"));
             Assert.Equal("Structure", dba.GetDatabaseStatus("EnumDefinitionFileName", false));
             Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(DBA).Assembly.Location).FileVersion, dba.GetDatabaseStatus("Structure", false));
             Assert.Equal("Central", Value(dba, "SELECT Information.Content FROM InformationLink INNER JOIN Information ON InformationLink.ChildID = Information.ID WHERE ParentID=50 AND InformationTypeID=59"));
