@@ -735,7 +735,7 @@ namespace PhotometryExport
                             // files apart.
                             string fileName = string.IsNullOrEmpty(_fileNamePattern) ? Structure.Helper.CreateProperFileName(article.InternalIdentifier + "-" + leo.LightEmittingSurface.ID) : CreateFromFileNamePattern(article);
                             fileName = GetValidFileName(fileName);
-                            string fileNameForFiles = fileName;
+                            string fileNameForFiles = _fileCount > 0 ? Structure.Helper.CreateProperFileName(fileName + "-" + _fileCount) : fileName;
                             try
                             {
                                 int NumberOfLamps = 1;
@@ -2579,9 +2579,8 @@ namespace PhotometryExport
 
                 if (!hasModel)
                 {
-                    // Photometric type 2 is IES Type B. Width, length and height are given in the
-                    // units of the file.
-                    lampLine[(int)MultipleUseLinePos.PhotType] = "2";
+                    // Units type 2 is metres, the unit of the width, length and height written here.
+                    lampLine[(int)MultipleUseLinePos.UnitsType] = "2";
                     lampLine[(int)MultipleUseLinePos.Width] = leowidth.ToString("#0.###", CultureInfo.InvariantCulture);
                     lampLine[(int)MultipleUseLinePos.Length] = leoLength.ToString("#0.###", CultureInfo.InvariantCulture);
                     lampLine[(int)MultipleUseLinePos.Height] = cHeight.ToString("#0.###", CultureInfo.InvariantCulture);
@@ -2590,7 +2589,7 @@ namespace PhotometryExport
                 {
                     if (!useModelLeoSize && leowidth != 0 && leoLength != 0)
                     {
-                        lampLine[(int)MultipleUseLinePos.PhotType] = "2";
+                        lampLine[(int)MultipleUseLinePos.UnitsType] = "2";
                         lampLine[(int)MultipleUseLinePos.Width] = leowidth.ToString("#0.###", CultureInfo.InvariantCulture);
                         lampLine[(int)MultipleUseLinePos.Length] = leoLength.ToString("#0.###", CultureInfo.InvariantCulture);
                         lampLine[(int)MultipleUseLinePos.Height] = cHeight.ToString("#0.###", CultureInfo.InvariantCulture);
@@ -2610,7 +2609,7 @@ namespace PhotometryExport
                             DoIESDimensions(ref m_leoWidth, ref m_leoLength, ref m_caseHeigth, isRound, rotateIes);
                             double swapTemp = m_leoLength;
                             double swapTemp2 = m_leoWidth;
-                            lampLine[(int)MultipleUseLinePos.PhotType] = "2";
+                            lampLine[(int)MultipleUseLinePos.UnitsType] = "2";
                             if (m_leoWidth == 0 || m_leoLength == 0)
                             {
                                 lampLine[(int)MultipleUseLinePos.Width] = leowidth.ToString("#0.###", CultureInfo.InvariantCulture);
@@ -2663,7 +2662,7 @@ namespace PhotometryExport
                     ldcLines[tiltLine + 1] = numLampsTotal.ToString("0", CultureInfo.InvariantCulture);
                     ldcLines[tiltLine + 2] = multiplicatorFactor;
 
-                    ldcLines[tiltLine + 12] = totalLoad.ToString("#0.###", CultureInfo.InvariantCulture);
+                    ldcLines[tiltLine + 13] = totalLoad.ToString("#0.###", CultureInfo.InvariantCulture);
                 }
 
                 if (!hasModel)

@@ -18,13 +18,14 @@ namespace Landeno.Ralneren.LuminaireData.LuminaireDataTools
 
         /// <summary>
         /// Fills target, which must be an Eulumdat2Impl, from EULUMDAT text with CR, LF or CRLF line
-        /// ends. The intensities are multiplied by the conversion factor of line 24 and expanded by
-        /// the symmetry to all Mc C-planes. A malformed file throws.
+        /// ends, or from an IES file (PhotometryExporter reads the IES it writes), which is taken as
+        /// its EULUMDAT conversion. The intensities are multiplied by the conversion factor of line
+        /// 24 and expanded by the symmetry to all Mc C-planes. A malformed file throws.
         /// </summary>
         public static void LoadLuminaireStream(byte[] data, IEulumdat2 target)
         {
             var ldt = (Eulumdat2Impl)target;
-            var lines = Encoding.GetEncoding("ISO-8859-1").GetString(data).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+            var lines = Encoding.GetEncoding("ISO-8859-1").GetString(UnifiedLuminaireData.Eulumdat.FromPhotometry(data)).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
             int next = 0;
             string Text() => next < lines.Length ? lines[next++] : throw new InvalidDataException("The EULUMDAT file ends before line " + (next + 1) + ".");
             float Number() => float.Parse(Text(), CultureInfo.InvariantCulture);
