@@ -19,8 +19,20 @@ namespace Structure
         public int FileContentID { get; set; } = -1;
         public string FileName { get; set; }
         public int FileNameID { get; set; } = -1;
-        public string InternalName { get; set; }
-        public int LanguageID { get; set; }
+        /// <summary>
+        /// The slot name and language of the file, stored as dial-defined infos.
+        /// </summary>
+        public string InternalName
+        {
+            get { return GetDialDefinedInfoValue(StructureEnums.InfoTypes.FileInternalName, string.Empty); }
+            set { SetDialDefinedInfoValue(StructureEnums.InfoTypes.FileInternalName, value); }
+        }
+
+        public int LanguageID
+        {
+            get { return (int)GetDialDefinedInfoValue(StructureEnums.InfoTypes.LanguageID, 0d); }
+            set { SetDialDefinedInfoValue(StructureEnums.InfoTypes.LanguageID, (double)value); }
+        }
         /// <summary>
         /// Free slot for the editor (AddInfoPanel keeps a bool here).
         /// </summary>

@@ -16,7 +16,8 @@ namespace BackEnd.Tests.Structure
         /// <summary>
         /// Job 15 as far as the licence lets it run: no key grants a feature, so the panel removes
         /// its PDF, picture and text tabs and Save writes nothing back, though the panel, hosted by
-        /// PanelForm, loads the article's PDFs, pictures and texts.
+        /// PanelForm, loads the article's PDFs, pictures and texts. It is given the article as saved,
+        /// because DBA does not yet store a file's InternalName, which picks its slot.
         /// </summary>
         [Fact]
         public void PanelInPanelFormLoadsTheArticlesMediaAndAnUnlicensedSaveWritesNothing()

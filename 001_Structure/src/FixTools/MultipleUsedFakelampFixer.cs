@@ -93,6 +93,10 @@ namespace Structure.FixTools
                         // remove it; the catch block deletes it explicitly when its ID is
                         // positive.
                         newLampGeomID = dba.SaveLamp(originalLamp, true);
+                        // SaveLamp reports a failure by -1, not by an exception; without a copy
+                        // the parent keeps the shared lamp.
+                        if (newLampGeomID == -1)
+                            throw new Exception("The fake lamp could not be copied.");
                         dba.BeginTransaction();
                         // The link to the shared lamp is deleted and the new one is created in the
                         // same transaction, so a parent is never left with both links or with

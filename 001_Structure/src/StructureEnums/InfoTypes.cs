@@ -38,6 +38,7 @@ namespace StructureEnums
         NumberOfLamps = 42,
         LdcRotation = 43,
         OverrideModelGeometry = 44,
+        FileInternalName = 45,
         NAME = LanguageDependentContent // LUMsearchApplication.GetName on the names DBA stores as 39
     }
 
