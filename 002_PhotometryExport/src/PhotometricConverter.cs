@@ -934,7 +934,7 @@ namespace PhotometryExport
 
         private void AppendDimensions(StringBuilder fileContent)
         {
-            // "1 2" declares one future lamp count and metre units, which is why the millimetre
+            // "1 2" declares photometric type C and metre units, which is why the millimetre
             // sizes below are divided by 1000.
             fileContent.Append("1 2 ");
             fileContent.AppendFormat("{0} ", (Width / 1000.0).ToString("#0.###", CultureInfo.InvariantCulture));
