@@ -7,6 +7,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using Dial.Catalogues.UpdateDetection;
 using Structure;
+using File = System.IO.File;
 
 namespace CatalogueUpdater
 {

@@ -145,8 +145,9 @@ namespace PdfStandardDocument
                 .Where(v => !IsIgnoredLamp(article, v.Value.Lamp)).ToList();
             double right = top;
             DrawLine(g, Translation.NoticeDesignSpecification, TextFont(12, true), Column, ref right);
+            // sizes in m
             foreach (DataItem item in dataItems.Where(d => d.Geo != null))
-                DrawLine(g, string.Format("{0}: {1:0.#} × {2:0.#} × {3:0.#} mm", Translation.Dimension, item.Geo.SizeX, item.Geo.SizeY, item.Geo.SizeZ), TextFont(10, false), Column, ref right);
+                DrawLine(g, string.Format("{0}: {1:0} × {2:0} × {3:0} mm", Translation.Dimension, item.Geo.SizeX * 1000, item.Geo.SizeY * 1000, item.Geo.SizeZ * 1000), TextFont(10, false), Column, ref right);
             right += 8;
             DrawLine(g, Translation.NoticeEquipment, TextFont(12, true), Column, ref right);
             if (variants.Count > 0)
@@ -156,7 +157,7 @@ namespace PdfStandardDocument
 
             y = Math.Max(top + 210, right + 8);
             DrawLine(g, Translation.NoticeDescription, TextFont(12, true), Left, ref y);
-            var description = new XRect(Left, y, Width, 200);
+            var description = new XRect(Left, y, Width, 150);
             new XTextFormatter(g).DrawString(PlainText(Text(article.GetDescription, lcid, string.Empty)), TextFont(9, false), XBrushes.Black, description);
 
             y = description.Bottom + 10;
@@ -170,7 +171,7 @@ namespace PdfStandardDocument
         }
 
         /// <summary>
-        /// E.g. "2 × T5 28 W, 2600 lm, 840, 62 W".
+        /// E.g. "2 × T5 28 W, 2600 lm, 840, 62 W" (the equipment's load, else that of its lamps).
         /// </summary>
         private static string LampLine(LampData lampData, int lcid)
         {
@@ -182,7 +183,7 @@ namespace PdfStandardDocument
                 parts.Add(Text(lampData.Lamp.GetLampColor, lcid, string.Empty));
             }
             if (lampData.Equip != null)
-                parts.Add(lampData.Equip.TotalLoad.ToString("0.#") + " W");
+                parts.Add((lampData.Equip.TotalLoad > 0 || lampData.Lamp == null ? lampData.Equip.TotalLoad : lampData.Equip.NoLamps * lampData.Lamp.LampData.Power).ToString("0.#") + " W");
             return string.Join(", ", parts.Where(p => p.Length > 0));
         }
 
@@ -210,7 +211,8 @@ namespace PdfStandardDocument
 
         private static IEnumerable<string> GroupNames(Article article)
         {
-            return article.Groups.Select(group => group.GetName(0));
+            // the range before the family
+            return article.Groups.OrderByDescending(group => group.NodeSubType).Select(group => group.GetName(0));
         }
 
         private static string[] Names(string list)
