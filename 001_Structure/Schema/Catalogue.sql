@@ -29,7 +29,7 @@ CREATE TABLE Geometry (ID INT, GeometryTypeID INT, Shape2DID INT, Shape3DID INT,
 CREATE TABLE GeometryModification (ID INT, Axis INT, MinAngle DOUBLE, MaxAngle DOUBLE, Step DOUBLE, DefaultAngle DOUBLE, BasicAngle DOUBLE, Displacement DOUBLE, MinDisplacement DOUBLE, MaxDisplacement DOUBLE);
 CREATE TABLE GeometryHeightLightEmittingObject (ID INT, HeightC0 DOUBLE, HeightC90 DOUBLE, HeightC180 DOUBLE, HeightC270 DOUBLE);
 CREATE TABLE MountingInformation (ID INT, DefaultDistance DOUBLE, MountingHeight DOUBLE, MountingTypeMappingID INT, DialDefined INT);
-CREATE TABLE MountingTypeMapping (ID INT, DialDefined INT, DialuxID INT, LanguageDependentInfoID INT, RalnerenID INT);
+CREATE TABLE MountingTypeMapping (ID INT, DialDefined INT, DialuxID INT, LanguageDependentInfoID INT, RalnerenID INT DEFAULT 0);
 CREATE TABLE Spectrum (ID INT, Label TEXT COLLATE NOCASE, Content TEXT COLLATE NOCASE, Type INT);
 CREATE TABLE FileContent (ID INT, BinaryContent BLOB, CheckSum TEXT COLLATE NOCASE, FileCategory INT);
 CREATE TABLE FileName (ID INT, Label TEXT COLLATE NOCASE, FileContentID INT);
