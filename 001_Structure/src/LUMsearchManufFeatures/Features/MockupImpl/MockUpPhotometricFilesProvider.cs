@@ -21,10 +21,18 @@ namespace Structure.LUMsearchManufFeatures.Features.MockupImpl
         /// </summary>
         public List<File> GetFiles(Article articleReference)
         {
+            return PickFiles(_settings, _settings.MinItemCount, _settings.MaxItemCount);
+        }
+
+        /// <summary>
+        /// Picks minItemCount to maxItemCount files at random (with repeats) from the settings' data folder.
+        /// </summary>
+        internal static List<File> PickFiles(MockupSettings settings, int minItemCount, int maxItemCount)
+        {
             List<File> mockUpFiles = new List<File>();
-            Random rand = _settings.RandomGenerator;
-            string[] filePaths = Directory.GetFiles(_settings.GetPathToDataFolder(), "*.*", SearchOption.TopDirectoryOnly);
-            int numberOfItems = rand.Next(_settings.MinItemCount, _settings.MaxItemCount + 1);
+            Random rand = settings.RandomGenerator;
+            string[] filePaths = Directory.GetFiles(settings.GetPathToDataFolder(), "*.*", SearchOption.TopDirectoryOnly);
+            int numberOfItems = rand.Next(minItemCount, maxItemCount + 1);
             for (int i = 0; i < numberOfItems; i++)
             {
                 string pathToFile = filePaths[rand.Next(filePaths.Length)];
