@@ -193,12 +193,12 @@ namespace Structure
 
                 if (measurementType < 0) return PhotometryMeasurementType.C12;
 
-                // An absolute LDT needs all three: line 26 equal to "1", a non-negative value on line 27,
+                // Type B needs all three: line 26 equal to "1", a non-negative value on line 27,
                 // and line 23 within the LOR tolerance.
                 if (!IsWithinLorToleranceFactor(fileContent))
                     return PhotometryMeasurementType.C;
 
-                return PhotometryMeasurementType.LdtAbsolutePhotometry;
+                return PhotometryMeasurementType.B;
             }
 
             //no valid type found

@@ -54,7 +54,8 @@ namespace StructureEnums
     {
         C,
         C12,
-        LdtAbsolutePhotometry
+        B,
+        LdtAbsolutePhotometry = B // Photometry.GetPhotometryType names an absolute LDT type B
     }
 
     public enum LUMsearchManufFeatureAddtionalPDFTypes
