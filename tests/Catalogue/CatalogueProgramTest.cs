@@ -54,7 +54,7 @@ namespace BackEnd.Tests.Catalogue
             Dba.SaveLamp(lamp, true);
             var family = new Group { NodeSubType = 1 };
             family.ContentList.Add(new NumberedObject { Content = new LanguageDependentInformation { InformationTypeID = (int)LanguageDependentInfoTypes.GroupName, LangID = 0, Content = "Downlights" } });
-            var surface = new PhotometricGeometry { PhotoData = new PhotometryData() };
+            var surface = new PhotometricGeometry { PhotoData = new PhotometryData(), Shape2D = 2, SizeX = 0.15, SizeY = 0.15 };
             surface.Files.Add(new File(Data("sym2.ldt")) { NodeSubType = (int)NodeSubTypes.PhotometricGeometry });
             var article = new Article("QL-100") { Picture = new File(Png(Color.Red)) { FileName = "ql100.png" } };
             article.SetName(0, "Downlight");
@@ -156,6 +156,12 @@ namespace BackEnd.Tests.Catalogue
         protected string NewErrorLogText
         {
             get { return System.IO.File.ReadAllText(ErrorLog).Substring((int)Math.Max(_errorLogLength, 0)); }
+        }
+
+        /// <summary>The update location's folder of the manufacturer (holds CatalogueUpdateInformation.bin with version 2.0).</summary>
+        protected string UpdateFolder
+        {
+            get { return Path.Combine(_temp, "Quendal"); }
         }
 
         protected DataGridView Grid
