@@ -31,6 +31,7 @@ namespace BackEnd.Tests.Catalogue
         private static readonly string ErrorLogFolder = string.Format("{0}\\Dialux", Environment.GetFolderPath(Environment.SpecialFolder.Personal));
         private static readonly string ErrorLog = ErrorLogFolder + "\\DIALux PlugIn Error Information.txt";
         private readonly bool _hadPlugInsFolder = Directory.Exists(PlugInsFolder);
+        private readonly byte[] _formerCatalogue = System.IO.File.Exists(CataloguePath) ? System.IO.File.ReadAllBytes(CataloguePath) : null;
         private readonly bool _hadErrorLogFolder = Directory.Exists(ErrorLogFolder);
         private readonly long _errorLogLength = System.IO.File.Exists(ErrorLog) ? new FileInfo(ErrorLog).Length : -1;
         private readonly string _temp = Path.Combine(Path.GetTempPath(), "cat-" + Guid.NewGuid());
@@ -82,7 +83,10 @@ namespace BackEnd.Tests.Catalogue
             Environment.SetEnvironmentVariable("DESIGN_PROGRAM_FOLDER", _settings[0]);
             Environment.SetEnvironmentVariable("CATALOGUE_UPDATE_LOCATION", _settings[1]);
             Directory.Delete(_temp, true);
-            System.IO.File.Delete(CataloguePath);
+            if (_formerCatalogue != null)
+                System.IO.File.WriteAllBytes(CataloguePath, _formerCatalogue);
+            else
+                System.IO.File.Delete(CataloguePath);
             if (!_hadPlugInsFolder && Directory.Exists(PlugInsFolder))
                 Directory.Delete(PlugInsFolder, true);
             if (_errorLogLength >= 0)
@@ -116,8 +120,10 @@ namespace BackEnd.Tests.Catalogue
             if (withDatabase)
             {
                 Directory.CreateDirectory(Path.Combine(PlugInsFolder, "Quendal"));
-                System.IO.File.Copy(DbPath, CataloguePath);
+                System.IO.File.Copy(DbPath, CataloguePath, true);
             }
+            else
+                System.IO.File.Delete(CataloguePath);
             List<string> messageBoxes = ClickingAwayMessageBoxes(() =>
             {
                 Form = new CatalogueForm(0, Application.CurrentCulture.LCID);
