@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using PdfSharp.Pdf.IO;
 using Structure;
 using Xunit;
@@ -115,12 +114,6 @@ namespace BackEnd.Tests.Catalogue
             return new[] { "StandardCatalogue.exe", "0 1033", installed + "\\Catalogue.dxb", installed + "\\Updates",
                 "http://www.plugin-updates.example/Quendal/CatalogueUpdateInformation.bin", "http://www.plugin-updates.example/Quendal/CatalogueDatabaseUpdateIndex.bin",
                 "", "3", "0", "1", "1", installed + "\\Logs\\UpdateErrors.log", "1", "4000" };
-        }
-
-        private void Write(string name, UpdateInformation information)
-        {
-            using (var stream = System.IO.File.Create(Path.Combine(UpdateFolder, name)))
-                new XmlSerializer(typeof(UpdateInformation)).Serialize(stream, information);
         }
 
         /// <summary>The catalogue's timed update check, run to its end: the task it starts runs at once on this thread.</summary>

@@ -45,9 +45,8 @@ namespace BackEnd.Tests.Catalogue
             DesignProgram = Path.Combine(_temp, "DesignProgram");
             Environment.SetEnvironmentVariable("DESIGN_PROGRAM_FOLDER", DesignProgram);
             // The update check finds a newer database there and shows its badge: Start() waits for that, so the check is done with the database.
-            Directory.CreateDirectory(Path.Combine(_temp, "Quendal"));
-            using (var stream = System.IO.File.Create(Path.Combine(_temp, "Quendal", "CatalogueUpdateInformation.bin")))
-                new XmlSerializer(typeof(UpdateInformation)).Serialize(stream, new UpdateInformation { Version = "2.0" });
+            Directory.CreateDirectory(UpdateFolder);
+            Write("CatalogueUpdateInformation.bin", new UpdateInformation { Version = "2.0" });
             Environment.SetEnvironmentVariable("CATALOGUE_UPDATE_LOCATION", _temp);
 
             var lamp = new LampGeometry { LampData = new LampDataObj { Power = 12, Flux = 1500 } };
@@ -168,6 +167,13 @@ namespace BackEnd.Tests.Catalogue
         protected string UpdateFolder
         {
             get { return Path.Combine(_temp, "Quendal"); }
+        }
+
+        /// <summary>Writes an update information file into the update folder.</summary>
+        protected void Write(string name, UpdateInformation information)
+        {
+            using (var stream = System.IO.File.Create(Path.Combine(UpdateFolder, name)))
+                new XmlSerializer(typeof(UpdateInformation)).Serialize(stream, information);
         }
 
         protected DataGridView Grid

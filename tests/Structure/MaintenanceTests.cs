@@ -1,6 +1,4 @@
-using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using Structure;
 using StructureEnums;
@@ -13,19 +11,8 @@ namespace BackEnd.Tests.Structure
     /// Job 13: DatabaseStructureUpdater.UpdateDatabase and the issue fixers it runs. Which fixers run
     /// depends on the DMS version that last opened the database (Helper.LastOpenendWithDmsVersion).
     /// </summary>
-    public class MaintenanceTests
+    public class MaintenanceTests : CatalogueTest
     {
-        private static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
-
-        private static DBA NewDatabase()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "smaint-" + Guid.NewGuid() + ".dxb");
-            System.IO.File.WriteAllBytes(path, Resource1.TemplateDatabase);
-            var dba = new DBA(path);
-            dba.OpenDBConnection();
-            return dba;
-        }
-
         private static void Sql(DBA dba, string sql) => dba.ExecuteDBNonQuery(sql, null, false);
 
         private static object Value(DBA dba, string sql) => dba.ExecuteDBQuery(sql, null, false).Rows.Cast<DataRow>().Select(row => row[0]).FirstOrDefault();
@@ -44,7 +31,7 @@ namespace BackEnd.Tests.Structure
         [Fact]
         public void UpdateCreatesLsTablesImportsEnumsAndMovesLsFlagsToInformations()
         {
-            DBA dba = NewDatabase();
+            DBA dba = Dba;
             foreach (string table in new[] { "LS_AttributeGroup", "LS_AttributeGroupText", "LS_AttributeText", "LS_AttributeValues", "LS_AttributeTemplate", "LS_AttributeTemplateValues" })
                 Sql(dba, "DROP TABLE " + table);
             Sql(dba, "CREATE TABLE LS_AttributeValues (ArticleNodeId INT, AttributeID INT, TextValue TEXT, MinValue DOUBLE, MaxValue DOUBLE, SingleValue DOUBLE, DataState INT)");
@@ -69,7 +56,7 @@ namespace BackEnd.Tests.Structure
         [Fact]
         public void UpdateBringsAnOlderDatabaseUpToDate()
         {
-            DBA dba = NewDatabase();
+            DBA dba = Dba;
             Sql(dba, "DROP TABLE Spectrum");
             dba.SetDataBaseStatus("IncrementalDatabaseVersion", "11", false);
             // Enums of DMS 3.4.0.0: the combi 51 holds two combis with an equipment each.
@@ -95,7 +82,7 @@ namespace BackEnd.Tests.Structure
         [Fact]
         public void FixersRepairWhatTheyNameInADatabaseLastOpenedWith380()
         {
-            DBA dba = NewDatabase();
+            DBA dba = Dba;
             var spectrum = new Spectrum(1, "Native", "380;1\r\n780;1", (int)SpectrumTypes.Native);
             var lamp = new LampGeometry { LampData = new LampDataObj { Power = 28 }, SpectrumRef = spectrum };
             lamp.SetDialDefinedLDIString(LanguageDependentInfoTypes.Name, 0, "T5 28W");
@@ -159,7 +146,7 @@ namespace BackEnd.Tests.Structure
         [Fact]
         public void FixersLeaveADatabaseLastOpenedWithACurrentVersionAlone()
         {
-            DBA dba = NewDatabase();
+            DBA dba = Dba;
             Sql(dba, "INSERT INTO Information VALUES (600, 0, 0, 51, '', 0)");
             Sql(dba, "INSERT INTO LS_AttributeText VALUES (1299, 2057, 'Dimmable 1-10V')");
 

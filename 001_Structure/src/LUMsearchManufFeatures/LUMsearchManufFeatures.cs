@@ -3,16 +3,13 @@ using System;
 namespace Structure.LUMsearchManufFeatures
 {
     /// <summary>
-    /// The LUMsearch manufacturer features of one article.
+    /// The LUMsearch manufacturer features of one article; the article holds it, nothing reads it.
     /// </summary>
     [Serializable]
     public class LUMsearchManufFeatures
     {
-        private readonly Article _article;
-
         public LUMsearchManufFeatures(Article article)
         {
-            _article = article;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the image helpers (Dial.Graphics.Imaging) of the catalogue maker's outside library "Dial".
 using System;
 using System.Drawing;
-using System.IO;
 
 namespace Dial.Graphics
 {
@@ -14,8 +13,7 @@ namespace Dial.Graphics
         {
             try
             {
-                // The stream stays open: GDI+ reads from it for as long as the image lives.
-                return Image.FromStream(new MemoryStream(bytes));
+                return Structure.Helper.Bytes2Image(bytes);
             }
             catch (ArgumentException)
             {

@@ -68,14 +68,23 @@ namespace ModelText.ModelEditControl
         }
 
         /// <summary>
-        /// Shows the document's text: the head is left out, line and paragraph ends become line breaks, the other tags go.
+        /// Shows the document's text.
         /// </summary>
         public void openDocument(TextReader reader)
         {
-            string html = Regex.Replace(reader.ReadToEnd(), @"<head.*?</head>|<!DOCTYPE[^>]*>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            _text.Text = HtmlText(reader.ReadToEnd());
+        }
+
+        /// <summary>
+        /// The text of an HTML document (also of the datasheet's descriptions): the head is left out, line and paragraph
+        /// ends become line breaks, the other tags go.
+        /// </summary>
+        internal static string HtmlText(string html)
+        {
+            html = Regex.Replace(html, @"<head.*?</head>|<!DOCTYPE[^>]*>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
             html = Regex.Replace(html, @"\s+", " ");
             html = Regex.Replace(html, @"<br\s*/?>|</p>|</div>|</li>|</h\d>", "\n", RegexOptions.IgnoreCase);
-            _text.Text = WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty)).Trim();
+            return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty)).Trim();
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Linq;
 using Dial.Data.OleDatabases;
+using PdfStandardDocument;
 using PhotometryExport;
 using SearchTableWorks;
 using SearchTableWorks.SearchInformationClasses;
@@ -81,12 +82,8 @@ namespace NewDatabaseSupport
                 foreach (DataRow articleRow in articles.Rows)
                 {
                     Article article = Dba.GetIncompleteLuminaire(Convert.ToInt32(articleRow["ID"]), 0);
-                    // one row per lamp variant (the main and the optional lamp data of every light emitting object)
-                    var variants = new List<KeyValuePair<LEO, LampData>>();
-                    foreach (DataItem dataItem in ULDEngine.GetDataItems(article))
-                        foreach (LEO leo in dataItem.LEOList)
-                            foreach (LampData lampData in new[] { leo.LampData }.Concat(leo.LampDataOptionals).Where(l => l != null))
-                                variants.Add(new KeyValuePair<LEO, LampData>(leo, lampData));
+                    // one row per lamp variant
+                    List<KeyValuePair<LEO, LampData>> variants = StandardPdf.LampVariants(ULDEngine.GetDataItems(article)).ToList();
                     if (variants.Count == 0)
                         variants.Add(new KeyValuePair<LEO, LampData>(null, null));
 
@@ -112,12 +109,10 @@ namespace NewDatabaseSupport
         /// </summary>
         private OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> RowValues(int rowId, Article article, LEO leo, LampData lampData, int language)
         {
-            Func<Func<int, string>, string> text = get => string.IsNullOrEmpty(get(language)) ? get(0) ?? string.Empty : get(language);
+            Func<Func<int, string>, string> text = get => StandardPdf.Text(get, language, string.Empty);
             LampGeometry lamp = lampData == null ? null : lampData.Lamp;
             Equipment equipment = lampData == null ? null : lampData.Equip;
-            File ldc = equipment != null && equipment.PhotometryFile != null ? equipment.PhotometryFile
-                : lamp != null && lamp.PhotometryFile != null ? lamp.PhotometryFile
-                : leo != null ? leo.LightEmittingSurface.LDC : null;
+            File ldc = StandardPdf.LdcFile(leo, lampData);
             Mounting mounting = article.MountingNode;
 
             var values = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();

@@ -9,8 +9,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
@@ -139,10 +137,7 @@ namespace PdfStandardDocument
 
             // right of the picture: the dimensions of the housings, then one line per lamp variant
             List<DataItem> dataItems = ULDEngine.GetDataItems(article);
-            List<KeyValuePair<LEO, LampData>> variants = dataItems.SelectMany(d => d.LEOList)
-                .SelectMany(leo => new[] { leo.LampData }.Concat(leo.LampDataOptionals ?? new List<LampData>()).Where(l => l != null)
-                    .Select(l => new KeyValuePair<LEO, LampData>(leo, l)))
-                .Where(v => !IsIgnoredLamp(article, v.Value.Lamp)).ToList();
+            List<KeyValuePair<LEO, LampData>> variants = LampVariants(dataItems).Where(v => !IsIgnoredLamp(article, v.Value.Lamp)).ToList();
             double right = top;
             DrawLine(g, Translation.NoticeDesignSpecification, TextFont(12, true), Column, ref right);
             // sizes in m
@@ -188,13 +183,21 @@ namespace PdfStandardDocument
         }
 
         /// <summary>
+        /// The lamp variants of the data items: the main and the optional lamp data of every light emitting object
+        /// (also the rows of NewDbSupporter's search table).
+        /// </summary>
+        internal static IEnumerable<KeyValuePair<LEO, LampData>> LampVariants(IEnumerable<DataItem> dataItems)
+        {
+            return dataItems.SelectMany(d => d.LEOList).SelectMany(leo => new[] { leo.LampData }.Concat(leo.LampDataOptionals).Where(l => l != null)
+                .Select(l => new KeyValuePair<LEO, LampData>(leo, l)));
+        }
+
+        /// <summary>
         /// The photometry of a lamp variant: the equipment's, else the lamp's, else the light emitting surface's.
         /// </summary>
-        private static File LdcFile(LEO leo, LampData lampData)
+        internal static File LdcFile(LEO leo, LampData lampData)
         {
-            return lampData.Equip != null && lampData.Equip.PhotometryFile != null ? lampData.Equip.PhotometryFile
-                : lampData.Lamp != null && lampData.Lamp.PhotometryFile != null ? lampData.Lamp.PhotometryFile
-                : leo.LightEmittingSurface != null ? leo.LightEmittingSurface.LDC : null;
+            return lampData?.Equip?.PhotometryFile ?? lampData?.Lamp?.PhotometryFile ?? leo?.LightEmittingSurface?.LDC;
         }
 
         private bool IsIgnoredLamp(Article article, LampGeometry lamp)
@@ -223,7 +226,7 @@ namespace PdfStandardDocument
         /// <summary>
         /// The text in the language, else in language 0, else the fallback.
         /// </summary>
-        private static string Text(Func<int, string> get, int lcid, string fallback)
+        internal static string Text(Func<int, string> get, int lcid, string fallback)
         {
             string text = get(lcid);
             text = string.IsNullOrEmpty(text) ? get(0) : text;
@@ -240,9 +243,7 @@ namespace PdfStandardDocument
                 using (var rtf = new RichTextBox { Rtf = text })
                     return rtf.Text;
             }
-            return text.StartsWith("<!DOCTYPE", StringComparison.OrdinalIgnoreCase)
-                ? WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(text, @"<(br|/p|/div|/li)[^>]*>", "\n", RegexOptions.IgnoreCase), "<[^>]*>|<!DOCTYPE[^>]*>", string.Empty)).Trim()
-                : text;
+            return text.StartsWith("<!DOCTYPE", StringComparison.OrdinalIgnoreCase) ? ModelText.ModelEditControl.ModelEdit.HtmlText(text) : text;
         }
 
         private XFont TextFont(double size, bool bold)
