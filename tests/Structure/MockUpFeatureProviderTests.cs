@@ -42,6 +42,7 @@ namespace BackEnd.Tests.Structure
             Assert.Equal(new[] { "application_images.dat=application_images" }, served(a => applications.Select(application => application.Image)));
             Assert.All(applications, application => Assert.Equal(languages, application.Description.Keys));
             Assert.Equal(languages, factory.GetDeepLingProvider().GetTexts(article).Keys);
+            Directory.Delete(root, true);
         }
     }
 }
