@@ -1650,6 +1650,8 @@ namespace PhotometryExport
              string description, bool rotateIes, bool wallmount, bool useModelLeoSize, int noLamps, int rotation)
         {
             bool generatedOk = false;
+            // The conversions replace the content, so they work on a copy and leave the article's file as stored.
+            ldc = (File)ldc.Clone();
             // The source type decides whether a conversion is needed. Unknown content fails to
             // convert and is reported below.
             PhotometryType ldcType = TestPhotometry(ldc);

@@ -91,15 +91,23 @@ namespace BackEnd.Tests.PhotometryExport
         {
             var articles = new[] { Save("A-1", "Landeno", Leo("sym2.ldt")), Save("B-1", "Landeno", Leo("sym4.ldt")) }.Select(id => Dba.GetLuminaireUsingFileCache(id, 0)).ToList();
             string zip = _dir + ".zip";
+            new PhotometryExporter("").ExportPhotometries(articles, 0, Path.Combine(_dir, "ldt"), "Landeno", PhotometryType.LDT);
 
             new ZipPhotometryExport("Landeno").Export(articles, zip);
 
             string[] names;
-            using (var archive = new ZipArchive(System.IO.File.OpenRead(zip)))
-                names = archive.Entries.Select(entry => entry.FullName).OrderBy(name => name, StringComparer.Ordinal).ToArray();
-            System.IO.File.Delete(zip);
+            string ldt;
             string a = "A-1-" + articles[0].GeometryCombis[0].Geometries[0].ID, b = "B-1-" + articles[1].GeometryCombis[0].Geometries[0].ID + "-1";
+            using (var archive = new ZipArchive(System.IO.File.OpenRead(zip)))
+            using (var reader = new StreamReader(archive.GetEntry(a + ".ldt").Open()))
+            {
+                names = archive.Entries.Select(entry => entry.FullName).OrderBy(name => name, StringComparer.Ordinal).ToArray();
+                ldt = reader.ReadToEnd();
+            }
+            System.IO.File.Delete(zip);
             Assert.Equal(new[] { a + ".ies", a + ".ldt", b + ".ies", b + ".ldt" }, names);
+            // The IES written first leaves the stored LDT as it was.
+            Assert.Equal(System.IO.File.ReadAllText(Path.Combine(_dir, "ldt", a + ".ldt")), ldt);
         }
 
         [Fact]

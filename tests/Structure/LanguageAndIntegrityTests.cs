@@ -47,10 +47,13 @@ namespace BackEnd.Tests.Structure
         }
 
         [Fact]
-        public void StructureCheckPassesAnArticleWithGeometryAndPictureAndCountsALinkTheRulesForbid()
+        public void StructureCheckPassesAnArticleWithGeometryPictureFamilyRangeAndMountingAndCountsALinkTheRulesForbid()
         {
-            var article = new Article("A-1") { Picture = new File(new byte[] { 1 }) { FileName = "a.jpg" } };
+            var article = new Article("A-1") { Picture = new File(new byte[] { 1 }) { FileName = "a.jpg" }, MountingNode = new Mounting { MountingHeight = 2.8 } };
             article.Geometries.Add(new Geometry { NodeSubType = (int)NodeSubTypes.LuminaireCase });
+            // Subtype 1 is a family, 2 a range.
+            foreach (int subType in new[] { 1, 2 })
+                article.Groups.Add(new Group { ID = Dba.SaveGroup(new Group { NodeSubType = subType }, true), LinkOnly = true });
             Dba.SaveSimpleLuminaire(article, true);
             var worker = new BackgroundWorker();
             Assert.True(Dba.CheckDBStructure(worker, new DoWorkEventArgs(null)).Result);

@@ -5,33 +5,36 @@ namespace StructureEnums
     /// writes and reads for the same nodes. Fixed by the code: Article 0, Geometry 1 (with its
     /// subtypes 1-4 and 31 in ULDEngine), GeometryCombi 2, GeometryOptional 3, File 5,
     /// GeometryCombiOptional 15, GroupNode 19, TEMPLATE 21 (with CP_TEMPLATE 48), manufacturer
-    /// info 22, Module 23, Accessory 28. Where names share a value, their order makes ToString
-    /// (the label DBA.ImportEnums writes) give the name the SQL looks up.
+    /// info 22, Module 23, Accessory 28. The names stand in order of value (-1 last, as ToString
+    /// compares unsigned), so ToString (the label DBA.ImportEnums writes) binary-searches them as
+    /// written; where names share a value, their order puts the name the SQL and the rules of
+    /// DBA.CheckDBStructure look up where that search lands.
     /// </summary>
     public enum NodeTypes
     {
-        GeneralError = -1, // AssertNodeInDB: -1 skips the type check
         Luminaire = Article,
         Article = 0,
         Assembly = Article, // carries the article status (DBA.19.cs)
         LampNode = 1,
+        Geometry = 1, // label "Geometry" in the lamp list SQL
         Lamp = LampNode,
         Equipment = LampNode,
         DesignCategorieNode = LampNode, // lamp type nodes (DBA.GetLampTypeID, GetLampTypeList)
-        Geometry = 1, // label "Geometry" in the lamp list SQL
         GeometryCombi = 2,
+        GeometryOptionals = GeometryOptional,
         GeometryOptional = 3,
         RootNode = 3, // node 3, the fixed parent node
         ROAD = 4,
         FILE = File,
+        File = 5, // label "File" (DBA.CheckDBStructure)
         FileNode = File,
         Files = File,
         Component = File,
-        File = 5, // last of its names, so the label is "File" (DBA.CheckDBStructure)
         DesignCategory = 6,
         Channel = 7,
         Mounting = 8,
         MountingOptional = 9,
+        MountingOptionals = MountingOptional,
         Modifications = 10,
         AccessoryModification = 11,
         Hierarchy = 12,
@@ -40,14 +43,17 @@ namespace StructureEnums
         LUMsearchApplication = 14,
         FolderStructure = LUMsearchApplication,
         GeometryCombiOptional = 15,
+        GeometryCombiOptionals = GeometryCombiOptional,
         NotAssigned = 16, // type labels of the nodes 0 and 1 (DBA.CheckDBStructure)
         Assigned = 17,
+        Group = GroupNode,
         GroupNode = 19,
         Template = 21,
         TEMPLATE = Template,
         ManufacturerInfo = 22,
         Module = 23,
-        Accessory = 28
+        Accessory = 28,
+        GeneralError = -1 // AssertNodeInDB: -1 skips the type check
     }
 
     /// <summary>
