@@ -71,6 +71,8 @@ namespace LibraryExample
                 case "rotate" when args.Length >= 4:
                     IEulumdat2Writable ldt = LDTFile.Read(args[1]);
                     ldt.Rotate(new Rotation { Degree = (Degree)(int.Parse(args[3]) / 90), Direction = Direction.Clockwise });
+                    // the reader multiplied the intensities by the conversion factor; the written file keeps it
+                    ldt.ScaleIValues(Convert.ToSingle(1 / ldt.OBFactor));
                     LDTFile.Write(ldt, args[2], null);
                     return 0;
             }
@@ -108,7 +110,7 @@ namespace LibraryExample
             int lamps = Math.Max(1, Math.Abs(set.NrLamps));
             int id = Open(args[1], dba =>
             {
-                var lamp = new LampGeometry { LampData = new LampDataObj { Power = set.TotalPower / lamps, Flux = set.TotalFlux / lamps } };
+                var lamp = new LampGeometry { LampData = new LampDataObj { Power = set.TotalPower / lamps, Flux = set.TotalFlux / lamps, ColorIndex = int.TryParse(set.ColorRenderingIndex, out int cri) ? cri : 0 } };
                 lamp.SetDialDefinedLDIString(LanguageDependentInfoTypes.Name, 0, set.LampType);
                 lamp.SetDialDefinedLDIString(LanguageDependentInfoTypes.LampColor, 0, set.LampColor);
                 dba.SaveLamp(lamp, true);
@@ -119,8 +121,8 @@ namespace LibraryExample
                 article.SetName(0, args[4]);
                 article.SetDescription(0, args[5]);
                 article.SetNumber(0, article.InternalIdentifier);
-                article.Geometries.Add(new Geometry { NodeSubType = (int)NodeSubTypes.LuminaireCase, SizeX = ldt.Length / 1000, SizeY = ldt.Width / 1000, SizeZ = ldt.Height / 1000 });
-                article.GeometryCombis.Add(new GeometryCombi { Geometries = { surface }, GeometryCombis = { new GeometryCombi { Geometries = { new Equipment { NoLamps = lamps }, lamp } } } });
+                article.Geometries.Add(new Geometry { NodeSubType = (int)NodeSubTypes.LuminaireCase, SizeX = ldt.Width / 1000, SizeY = ldt.Length / 1000, SizeZ = ldt.Height / 1000 });
+                article.GeometryCombis.Add(new GeometryCombi { Geometries = { surface }, GeometryCombis = { new GeometryCombi { Geometries = { new Equipment { NoLamps = lamps, TotalLoad = set.TotalPower }, lamp } } } });
                 for (int i = 7; i < Math.Min(args.Length, 9); i++)
                     article.Groups.Add(new Group { ID = GroupId(dba, i - 6, args[i]), LinkOnly = true });
                 if (args.Length > 9)

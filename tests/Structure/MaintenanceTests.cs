@@ -1,5 +1,7 @@
 using System.Data;
+using System.Data.OleDb;
 using System.Linq;
+using Dial.Data.OleDatabases;
 using Structure;
 using StructureEnums;
 using Xunit;
@@ -13,9 +15,18 @@ namespace BackEnd.Tests.Structure
     /// </summary>
     public class MaintenanceTests : CatalogueTest
     {
-        private static void Sql(DBA dba, string sql) => dba.ExecuteDBNonQuery(sql, null, false);
+        private static void Sql(DBA dba, string sql, params int[] ids) => dba.ExecuteDBNonQuery(sql, Ids(ids), false);
 
-        private static object Value(DBA dba, string sql) => dba.ExecuteDBQuery(sql, null, false).Rows.Cast<DataRow>().Select(row => row[0]).FirstOrDefault();
+        private static object Value(DBA dba, string sql, params int[] ids) => dba.ExecuteDBQuery(sql, Ids(ids), false).Rows.Cast<DataRow>().Select(row => row[0]).FirstOrDefault();
+
+        /// <summary>The IDs as the parameters [ID0:], [ID1:], … of the SQL.</summary>
+        private static OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> Ids(int[] ids)
+        {
+            var parameters = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
+            for (int i = 0; i < ids.Length; i++)
+                parameters.Add(new OleDatabaseCommandParameter("ID" + i, OleDbType.Integer, ids[i]));
+            return parameters;
+        }
 
         /// <summary>Runs the update on the closed database and opens it again.</summary>
         private static DatabaseStructureUpdater Update(DBA dba, string lastDmsVersion)
@@ -70,9 +81,9 @@ namespace BackEnd.Tests.Structure
             Assert.Equal("12", dba.GetDatabaseStatus("IncrementalDatabaseVersion", false));
             Assert.StartsWith("Comparer result", (string)Value(dba, "SELECT Description FROM _Logging WHERE Description LIKE 'Comparer%'"));
             // The two equipment combis now hang below one new optional combi.
-            object optional = Value(dba, "SELECT ChildID FROM NodeLink WHERE ParentID=51");
-            Assert.Equal((int)NodeTypes.GeometryCombiOptional, Value(dba, $"SELECT NodeTypeID FROM Node WHERE ID={optional}"));
-            Assert.Equal("52,53", Value(dba, $"SELECT group_concat(ChildID) FROM NodeLink WHERE ParentID={optional}"));
+            int optional = (int)Value(dba, "SELECT ChildID FROM NodeLink WHERE ParentID=51");
+            Assert.Equal((int)NodeTypes.GeometryCombiOptional, Value(dba, "SELECT NodeTypeID FROM Node WHERE ID=[ID0:]", optional));
+            Assert.Equal("52,53", Value(dba, "SELECT group_concat(ChildID) FROM NodeLink WHERE ParentID=[ID0:]", optional));
         }
 
         /// <summary>
@@ -95,9 +106,9 @@ namespace BackEnd.Tests.Structure
             article.SetName(0, "Downlight");
             article.SetNumber(0, "4711");
             int articleId = dba.SaveSimpleLuminaire(article, true);
-            Sql(dba, $"DELETE FROM InformationLink WHERE ParentID={articleId}");
+            Sql(dba, "DELETE FROM InformationLink WHERE ParentID=[ID0:]", articleId);
             // IK05 (957), class II (858), IP 6 (1034) and 5 (1035); the IP65 design category is node 60.
-            Sql(dba, $"INSERT INTO LS_AttributeValues (ArticleNodeId, AttributeID, SingleValue) VALUES ({articleId}, 957, 1), ({articleId}, 858, 1), ({articleId}, 1034, 6), ({articleId}, 1035, 5)");
+            Sql(dba, "INSERT INTO LS_AttributeValues (ArticleNodeId, AttributeID, SingleValue) VALUES ([ID0:], 957, 1), ([ID0:], 858, 1), ([ID0:], 1034, 6), ([ID0:], 1035, 5)", articleId);
             Sql(dba, "INSERT INTO Node VALUES (60, 6, 25, '')");
             Sql(dba, "INSERT INTO NodeLink VALUES (2, 60, 0)");
             Sql(dba, "INSERT INTO LanguageDependentInfo VALUES (501, 0, 1, 0, 10, '65', '0', -1)");
@@ -109,7 +120,7 @@ namespace BackEnd.Tests.Structure
             ldt[22] = "100";
             int ldcId = dba.SaveFile(new File(System.Text.Encoding.ASCII.GetBytes(string.Join("\r\n", ldt))) { FileName = "leo.ldt", NodeSubType = (int)NodeSubTypes.PhotometricGeometry }, false);
             Sql(dba, "INSERT INTO Node VALUES (50, 0, 0, ''), (51, 2, 0, ''), (52, 2, 0, ''), (53, 2, 0, ''), (54, 1, 1, ''), (55, 1, 3, '')");
-            Sql(dba, $"INSERT INTO NodeLink VALUES (1, 50, 0), (50, 51, 0), (50, 53, 1), (51, 52, 0), (51, 55, 1), (52, 54, 0), (52, {fakeId}, 1), (53, {fakeId}, 0), (55, {ldcId}, 0)");
+            Sql(dba, "INSERT INTO NodeLink VALUES (1, 50, 0), (50, 51, 0), (50, 53, 1), (51, 52, 0), (51, 55, 1), (52, 54, 0), (52, [ID0:], 1), (53, [ID0:], 0), (55, [ID1:], 0)", fakeId, ldcId);
             Sql(dba, "INSERT INTO LanguageDependentInfo VALUES (500, 0, 1, 0, 7, 'sports', '0', -1)");
             Sql(dba, "INSERT INTO LanguageDependentInfoLink VALUES (54, 500, 0, '0')");
             Sql(dba, "INSERT INTO Information VALUES (600, 0, 0, 51, '', 0)");
@@ -119,7 +130,7 @@ namespace BackEnd.Tests.Structure
 
             Assert.Empty(updater.GetErrors());
             // LampColorTemperatureSetter: colour 930 is 3000 K.
-            Assert.Equal("3000", Value(dba, $"SELECT ColorTemp FROM LampData INNER JOIN Link ON LampData.ID = Link.ChildID WHERE Link.ParentID={lampId} AND Link.ChildTableNameID=12"));
+            Assert.Equal("3000", Value(dba, "SELECT ColorTemp FROM LampData INNER JOIN Link ON LampData.ID = Link.ChildID WHERE Link.ParentID=[ID0:] AND Link.ChildTableNameID=12", lampId));
             // DialDefinedinfoFixer.
             Assert.Equal(1, Value(dba, "SELECT DialDefined FROM Information WHERE ID=600"));
             // AbsoluteLdcFixForm: the LDT of the surface under the absolute lamp is marked absolute.
