@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DBI;
 
@@ -29,7 +30,7 @@ namespace Structure
             {
                 Label label = null;
                 // deletes the word wrap controls with the given index
-                foreach (Control control in parent.Controls)
+                foreach (Control control in parent.Controls.Cast<Control>().ToArray())
                 {
                     if (control.Name.Equals("labelText" + idx))
                         label = control as Label;
