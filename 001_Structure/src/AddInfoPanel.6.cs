@@ -19,7 +19,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             // The entry is replaced rather than removed, so the slot still has a File for this
             // language, keeping its InternalName and LanguageID.
             m_LangDepPic3[langID] = new File();
@@ -38,7 +38,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic4[langID] = new File();
             m_LangDepPic4[langID].InternalName = "Pic4";
             m_LangDepPic4[langID].LanguageID = langID;
@@ -55,7 +55,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic5[langID] = new File();
             m_LangDepPic5[langID].InternalName = "Pic5";
             m_LangDepPic5[langID].LanguageID = langID;
@@ -72,7 +72,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic6[langID] = new File();
             m_LangDepPic6[langID].InternalName = "Pic6";
             m_LangDepPic6[langID].LanguageID = langID;
@@ -89,7 +89,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic7[langID] = new File();
             m_LangDepPic7[langID].InternalName = "Pic7";
             m_LangDepPic7[langID].LanguageID = langID;
@@ -106,7 +106,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic8[langID] = new File();
             m_LangDepPic8[langID].InternalName = "Pic8";
             m_LangDepPic8[langID].LanguageID = langID;
@@ -123,7 +123,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic9[langID] = new File();
             m_LangDepPic9[langID].InternalName = "Pic9";
             m_LangDepPic9[langID].LanguageID = langID;
@@ -140,7 +140,7 @@ namespace Structure
             if (_nme != null)
                 _nme(this, e);
 
-            int langID = ((Item)cmbLanguage.SelectedItem).Key;
+            int langID = ((Item)cmbLanguagePic.SelectedItem).Key;
             m_LangDepPic10[langID] = new File();
             m_LangDepPic10[langID].InternalName = "Pic10";
             m_LangDepPic10[langID].LanguageID = langID;
