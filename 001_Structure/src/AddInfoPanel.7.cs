@@ -81,6 +81,11 @@ namespace Structure
                 // this also holds for the first call.
                 txtWWP1.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP1 != null)
+            {
+                labelWWP1.Hide();
+                txtWWP1.Hide();
+            }
             // Each following block repeats field 1's steps with its own controls, after moving one
             // column to the right.
             if (!string.IsNullOrEmpty(labelText2.Text))
@@ -117,6 +122,11 @@ namespace Structure
                 txtWWP2.Text = txtText2.Text;
                 txtWWP2.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP2 != null)
+            {
+                labelWWP2.Hide();
+                txtWWP2.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText3.Text))
             {
@@ -145,6 +155,11 @@ namespace Structure
                 txtWWP3.TextChanged -= RtbText_TextChanged;
                 txtWWP3.Text = txtText3.Text;
                 txtWWP3.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP3 != null)
+            {
+                labelWWP3.Hide();
+                txtWWP3.Hide();
             }
 
             if (!string.IsNullOrEmpty(labelText4.Text))
@@ -175,6 +190,11 @@ namespace Structure
                 txtWWP4.Text = txtText4.Text;
                 txtWWP4.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP4 != null)
+            {
+                labelWWP4.Hide();
+                txtWWP4.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText5.Text))
             {
@@ -204,6 +224,11 @@ namespace Structure
                 txtWWP5.Text = txtText5.Text;
                 txtWWP5.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP5 != null)
+            {
+                labelWWP5.Hide();
+                txtWWP5.Hide();
+            }
             if (!string.IsNullOrEmpty(labelText6.Text))
             {
                 positionValueOfLabel += distanceBetweenLabels;
@@ -231,6 +256,11 @@ namespace Structure
                 txtWWP6.TextChanged -= RtbText_TextChanged;
                 txtWWP6.Text = txtText6.Text;
                 txtWWP6.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP6 != null)
+            {
+                labelWWP6.Hide();
+                txtWWP6.Hide();
             }
             
             if (!string.IsNullOrEmpty(labelText7.Text))
@@ -261,6 +291,11 @@ namespace Structure
                 txtWWP7.Text = txtText7.Text;
                 txtWWP7.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP7 != null)
+            {
+                labelWWP7.Hide();
+                txtWWP7.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText8.Text))
             {
@@ -289,6 +324,11 @@ namespace Structure
                 txtWWP8.TextChanged -= RtbText_TextChanged;
                 txtWWP8.Text = txtText8.Text;
                 txtWWP8.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP8 != null)
+            {
+                labelWWP8.Hide();
+                txtWWP8.Hide();
             }
 
             if (!string.IsNullOrEmpty(labelText9.Text))
@@ -319,6 +359,11 @@ namespace Structure
                 txtWWP9.Text = txtText9.Text;
                 txtWWP9.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP9 != null)
+            {
+                labelWWP9.Hide();
+                txtWWP9.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText10.Text))
             {
@@ -347,6 +392,11 @@ namespace Structure
                 txtWWP10.TextChanged -= RtbText_TextChanged;
                 txtWWP10.Text = txtText10.Text;
                 txtWWP10.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP10 != null)
+            {
+                labelWWP10.Hide();
+                txtWWP10.Hide();
             }
             
             if (!string.IsNullOrEmpty(labelText11.Text))
@@ -377,6 +427,11 @@ namespace Structure
                 txtWWP11.Text = txtText11.Text;
                 txtWWP11.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP11 != null)
+            {
+                labelWWP11.Hide();
+                txtWWP11.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText12.Text))
             {
@@ -405,6 +460,11 @@ namespace Structure
                 txtWWP12.TextChanged -= RtbText_TextChanged;
                 txtWWP12.Text = txtText12.Text;
                 txtWWP12.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP12 != null)
+            {
+                labelWWP12.Hide();
+                txtWWP12.Hide();
             }
             
             if (!string.IsNullOrEmpty(labelText13.Text))
@@ -435,6 +495,11 @@ namespace Structure
                 txtWWP13.Text = txtText13.Text;
                 txtWWP13.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP13 != null)
+            {
+                labelWWP13.Hide();
+                txtWWP13.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText14.Text))
             {
@@ -463,6 +528,11 @@ namespace Structure
                 txtWWP14.TextChanged -= RtbText_TextChanged;
                 txtWWP14.Text = txtText14.Text;
                 txtWWP14.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP14 != null)
+            {
+                labelWWP14.Hide();
+                txtWWP14.Hide();
             }
             
             if (!string.IsNullOrEmpty(labelText15.Text))
@@ -493,6 +563,11 @@ namespace Structure
                 txtWWP15.Text = txtText15.Text;
                 txtWWP15.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP15 != null)
+            {
+                labelWWP15.Hide();
+                txtWWP15.Hide();
+            }
 
             if (!string.IsNullOrEmpty(labelText16.Text))
             {
@@ -521,6 +596,11 @@ namespace Structure
                 txtWWP16.TextChanged -= RtbText_TextChanged;
                 txtWWP16.Text = txtText16.Text;
                 txtWWP16.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP16 != null)
+            {
+                labelWWP16.Hide();
+                txtWWP16.Hide();
             }
             
             if (!string.IsNullOrEmpty(labelText17.Text))
@@ -551,6 +631,11 @@ namespace Structure
                 txtWWP17.Text = txtText17.Text;
                 txtWWP17.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP17 != null)
+            {
+                labelWWP17.Hide();
+                txtWWP17.Hide();
+            }
             
             if (!string.IsNullOrEmpty(labelText18.Text))
             {
@@ -579,6 +664,11 @@ namespace Structure
                 txtWWP18.TextChanged -= RtbText_TextChanged;
                 txtWWP18.Text = txtText18.Text;
                 txtWWP18.TextChanged += RtbText_TextChanged;
+            }
+            else if (labelWWP18 != null)
+            {
+                labelWWP18.Hide();
+                txtWWP18.Hide();
             }
 
             if (!string.IsNullOrEmpty(labelText19.Text))
@@ -609,6 +699,11 @@ namespace Structure
                 txtWWP19.Text = txtText19.Text;
                 txtWWP19.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP19 != null)
+            {
+                labelWWP19.Hide();
+                txtWWP19.Hide();
+            }
             
             if (!string.IsNullOrEmpty(labelText20.Text))
             {
@@ -638,97 +733,101 @@ namespace Structure
                 txtWWP20.Text = txtText20.Text;
                 txtWWP20.TextChanged += RtbText_TextChanged;
             }
+            else if (labelWWP20 != null)
+            {
+                labelWWP20.Hide();
+                txtWWP20.Hide();
+            }
             
         }
 
         /// <summary>
         /// One handler serves all twenty editors and ignores sender. Any change in one editor
         /// copies every shown editor back into its field, up to twenty assignments per keystroke.
-        /// It relies on every field whose label has text having its editor. That holds only while
-        /// the label texts match those seen by the last ShowWordWraps call; a label that gains text
-        /// after that call leaves its txtWWP editor null here.
+        /// A field whose label gained text after the last ShowWordWraps call has no txtWWP editor
+        /// yet and is skipped until the next call.
         /// </summary>
         private void RtbText_TextChanged(object sender, EventArgs e)
         {
             // This uses the same label test as ShowWordWraps, so only fields that were given an
             // editor are copied. Fields with an empty label keep their own text untouched.
-            if (!string.IsNullOrEmpty(labelText1.Text))
+            if (!string.IsNullOrEmpty(labelText1.Text) && txtWWP1 != null)
             {
                 txtText1.Text = txtWWP1.Text;
             }
-            if (!string.IsNullOrEmpty(labelText2.Text))
+            if (!string.IsNullOrEmpty(labelText2.Text) && txtWWP2 != null)
             {
                 txtText2.Text = txtWWP2.Text;
             }
-            if (!string.IsNullOrEmpty(labelText3.Text))
+            if (!string.IsNullOrEmpty(labelText3.Text) && txtWWP3 != null)
             {
                 txtText3.Text = txtWWP3.Text;
             }
-            if (!string.IsNullOrEmpty(labelText4.Text))
+            if (!string.IsNullOrEmpty(labelText4.Text) && txtWWP4 != null)
             {
                 txtText4.Text = txtWWP4.Text;
             }
-            if (!string.IsNullOrEmpty(labelText5.Text))
+            if (!string.IsNullOrEmpty(labelText5.Text) && txtWWP5 != null)
             {
                 txtText5.Text = txtWWP5.Text;
             }
-            if (!string.IsNullOrEmpty(labelText6.Text))
+            if (!string.IsNullOrEmpty(labelText6.Text) && txtWWP6 != null)
             {
                 txtText6.Text = txtWWP6.Text;
             }
-            if (!string.IsNullOrEmpty(labelText7.Text))
+            if (!string.IsNullOrEmpty(labelText7.Text) && txtWWP7 != null)
             {
                 txtText7.Text = txtWWP7.Text;
             }
-            if (!string.IsNullOrEmpty(labelText8.Text))
+            if (!string.IsNullOrEmpty(labelText8.Text) && txtWWP8 != null)
             {
                 txtText8.Text = txtWWP8.Text;
             }
-            if (!string.IsNullOrEmpty(labelText9.Text))
+            if (!string.IsNullOrEmpty(labelText9.Text) && txtWWP9 != null)
             {
                 txtText9.Text = txtWWP9.Text;
             }
-            if (!string.IsNullOrEmpty(labelText10.Text))
+            if (!string.IsNullOrEmpty(labelText10.Text) && txtWWP10 != null)
             {
                 txtText10.Text = txtWWP10.Text;
             }
-            if (!string.IsNullOrEmpty(labelText11.Text))
+            if (!string.IsNullOrEmpty(labelText11.Text) && txtWWP11 != null)
             {
                 txtText11.Text = txtWWP11.Text;
             }
-            if (!string.IsNullOrEmpty(labelText12.Text))
+            if (!string.IsNullOrEmpty(labelText12.Text) && txtWWP12 != null)
             {
                 txtText12.Text = txtWWP12.Text;
             }
-            if (!string.IsNullOrEmpty(labelText13.Text))
+            if (!string.IsNullOrEmpty(labelText13.Text) && txtWWP13 != null)
             {
                 txtText13.Text = txtWWP13.Text;
             }
-            if (!string.IsNullOrEmpty(labelText14.Text))
+            if (!string.IsNullOrEmpty(labelText14.Text) && txtWWP14 != null)
             {
                 txtText14.Text = txtWWP14.Text;
             }
-            if (!string.IsNullOrEmpty(labelText15.Text))
+            if (!string.IsNullOrEmpty(labelText15.Text) && txtWWP15 != null)
             {
                 txtText15.Text = txtWWP15.Text;
             }
-            if (!string.IsNullOrEmpty(labelText16.Text))
+            if (!string.IsNullOrEmpty(labelText16.Text) && txtWWP16 != null)
             {
                 txtText16.Text = txtWWP16.Text;
             }
-            if (!string.IsNullOrEmpty(labelText17.Text))
+            if (!string.IsNullOrEmpty(labelText17.Text) && txtWWP17 != null)
             {
                 txtText17.Text = txtWWP17.Text;
             }
-            if (!string.IsNullOrEmpty(labelText18.Text))
+            if (!string.IsNullOrEmpty(labelText18.Text) && txtWWP18 != null)
             {
                 txtText18.Text = txtWWP18.Text;
             }
-            if (!string.IsNullOrEmpty(labelText19.Text))
+            if (!string.IsNullOrEmpty(labelText19.Text) && txtWWP19 != null)
             {
                 txtText19.Text = txtWWP19.Text;
             }
-            if (!string.IsNullOrEmpty(labelText20.Text))
+            if (!string.IsNullOrEmpty(labelText20.Text) && txtWWP20 != null)
             {
                 txtText20.Text = txtWWP20.Text;
             }
