@@ -306,6 +306,26 @@ namespace Structure
                 {
                     return this.txtPDF5;
                 }
+                else if (pdfFile.InternalName == "PDF6")
+                {
+                    return this.txtPDF6;
+                }
+                else if (pdfFile.InternalName == "PDF7")
+                {
+                    return this.txtPDF7;
+                }
+                else if (pdfFile.InternalName == "PDF8")
+                {
+                    return this.txtPDF8;
+                }
+                else if (pdfFile.InternalName == "PDF9")
+                {
+                    return this.txtPDF9;
+                }
+                else if (pdfFile.InternalName == "PDF10")
+                {
+                    return this.txtPDF10;
+                }
             }
 
             // This is reached for a null file and for any InternalName not listed above.
@@ -573,6 +593,26 @@ namespace Structure
                 else if (pictureFile.InternalName == "Pic5")
                 {
                     return this.txtPic5;
+                }
+                else if (pictureFile.InternalName == "Pic6")
+                {
+                    return this.txtPic6;
+                }
+                else if (pictureFile.InternalName == "Pic7")
+                {
+                    return this.txtPic7;
+                }
+                else if (pictureFile.InternalName == "Pic8")
+                {
+                    return this.txtPic8;
+                }
+                else if (pictureFile.InternalName == "Pic9")
+                {
+                    return this.txtPic9;
+                }
+                else if (pictureFile.InternalName == "Pic10")
+                {
+                    return this.txtPic10;
                 }
             }
 
