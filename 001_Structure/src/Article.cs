@@ -467,9 +467,9 @@ namespace Structure
                 // The list must be non-null and hold at least one item, otherwise Aggregate
                 // throws. Items are joined with ';', so an item containing ';' reads back as two
                 // items.
-                var joinedValue = value.Aggregate((l, t) => {
-                  // set decimal separator to period
-                  return l + ";" + t.Replace(',', '.');
+                // set decimal separator to period
+                var joinedValue = value.Select(t => t.Replace(',', '.')).Aggregate((l, t) => {
+                  return l + ";" + t;
                 });
                 SetDialDefinedInfoValue(StructureEnums.InfoTypes.BatteryPowerSupply, joinedValue);
             }
