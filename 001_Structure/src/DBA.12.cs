@@ -17,6 +17,9 @@ namespace Structure
     public partial class DBA
     {
 
+        // Language with which each article in the catalogue cache was loaded.
+        private Dictionary<int, int> _articleCacheLangIDs = new Dictionary<int, int>();
+
         #region Technical Methods
 
         public LampDataObj GetLampData(int nodeID, bool transaction)
@@ -466,7 +469,8 @@ namespace Structure
             // When the catalogue cache is on, a cached article is returned as the very same
             // instance. Counter 0 counts hits and counter 1 counts misses that were added to the
             // cache.
-            if ((_useCatalogueCache) && (_articleCache.ContainsKey(nodeID)))
+            if ((_useCatalogueCache) && (_articleCache.ContainsKey(nodeID))
+                && _articleCacheLangIDs.ContainsKey(nodeID) && (_articleCacheLangIDs[nodeID] == langID))
             {
                 _articleCacheStats[0] += 1;
                 return (Article)_articleCache.GetItem(nodeID);
@@ -622,10 +626,11 @@ namespace Structure
             }
 
             //Add luminaire to cache and increase the cache counter
-            if (_useCatalogueCache)
+            if (_useCatalogueCache && !_articleCache.ContainsKey(nodeID))
             {
                 _articleCacheStats[1] += 1;
                 _articleCache.Add(nodeID, article);
+                _articleCacheLangIDs[nodeID] = langID;
             }
 
             return (article);
