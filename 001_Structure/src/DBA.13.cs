@@ -570,9 +570,9 @@ namespace Structure
                     LanguageDependentInformation info = null;
                     foreach (NumberedObject nInfo in result)
                     {
-                        // This lookup matches on ID and DialDefined only, not TypeName, so with
-                        // two TypeNames for the same text the rows go to the first matching entry.
-                        if (((LanguageDependentInformation)nInfo.Content).ID == ldiID && ((LanguageDependentInformation)nInfo.Content).DialDefined == ldiDialDefined)
+                        // This lookup matches on ID, DialDefined and TypeName, the same parts as
+                        // the key, so each TypeName of a text gets its own rows.
+                        if (((LanguageDependentInformation)nInfo.Content).ID == ldiID && ((LanguageDependentInformation)nInfo.Content).DialDefined == ldiDialDefined && ((LanguageDependentInformation)nInfo.Content).TypeName == ldiTypeName)
                         {
                             info = (LanguageDependentInformation)nInfo.Content;
                             break;
