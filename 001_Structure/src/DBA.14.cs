@@ -443,6 +443,7 @@ namespace Structure
         private HierarchyItemNode GetHierarchyItemInfoNode(int hierarchyItemNodeID, bool transaction)
         {
             HierarchyItemNode node = new HierarchyItemNode();
+            node.ID = hierarchyItemNodeID;
             node.Infos = this.GetInformationList(hierarchyItemNodeID, transaction);
             node.LangDepInfos = this.GetLanguageDependentInformationList(hierarchyItemNodeID, 0, transaction);
             node.Files = this.GetFileListUsingCache(hierarchyItemNodeID, transaction);
