@@ -73,9 +73,9 @@ namespace Structure
             // Information rows of type 8 whose content is "0" mark their parent node as deleted.
             // The same pair is used in IsNodeMarkedDeleted and GetDeletedLampList.
             OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
-            // The value is the string "0" but the type is Integer here, while the other two places
-            // use VarWChar for the same status.
-            OleDatabaseCommandParameter StatusParam = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.Integer, Convert.ToString(0));
+            // The value is the string "0" typed as VarWChar, as in the other two places that use
+            // the same status.
+            OleDatabaseCommandParameter StatusParam = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
             Params.Add(InfoTypeParam);
             Params.Add(StatusParam);
             DataTable DeleteTable = ExecuteDBQuery(

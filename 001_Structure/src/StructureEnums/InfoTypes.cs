@@ -2,9 +2,10 @@ namespace StructureEnums
 {
     /// <summary>
     /// IDs of the table InformationType (Information.InformationTypeID); some are also used as
-    /// language dependent info types. Fixed by the code: NameDxCode 10 (design category names,
-    /// DBA.GetSearchCriterion), UpdateGUID 25, Ean 31, LanguageDependentContent 39 (LUMsearch
-    /// application names). Other literals in the SQL without a name here: 22, 41, 46, 51, 52.
+    /// language dependent info types. Fixed by the code: Status 8 (the deleted lists' SQL),
+    /// NameDxCode 10 (design category names, DBA.GetSearchCriterion), UpdateGUID 25, Ean 31,
+    /// LanguageDependentContent 39 (LUMsearch application names). Other literals in the SQL
+    /// without a name here: 22, 41, 46, 51, 52.
     /// </summary>
     public enum InfoTypes
     {
@@ -15,7 +16,7 @@ namespace StructureEnums
         DESCRIPTION = 5,
         ElectricCurrent = 6,
         ExpirationDate = 7,
-        GeometryRotationOrder = 8,
+        GeometryRotationOrder = 21,
         LanguageID = 9,
         HIERARCHY_LANGUAGE_ID = LanguageID, // Hierarchy writes, DBA.GetHierarchyByLangID reads
         NameDxCode = 10,
@@ -30,7 +31,7 @@ namespace StructureEnums
         PhotometryIncomplete = 18,
         ProductTypeID = 19,
         ReferenceNodeId = 20,
-        Status = 21, // lamp deletion mark, matched through the InformationType table
+        Status = 8, // deletion mark of lamps, modules, filters and accessories
         StructureID = 23,
         UpdateGUID = 25,
         Ean = 31,
