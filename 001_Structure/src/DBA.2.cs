@@ -444,10 +444,10 @@ namespace Structure {
             string hash = ComputeAccessoryCombinationHash(accessoryIds, accessoryOrderMatters);
             int combinationId = GetAccessoryCombination(hash, transaction);
             if (combinationId == -1) {
-                // The new ID is taken from AccessoryCombinations, but the header row goes into
-                // AccessoryCombinationData under that same ID. Both tables therefore share one ID
-                // sequence.
-                combinationId = GetNextFreeID("AccessoryCombinations", transaction);
+                // The new ID is one past the largest ID in AccessoryCombinations or
+                // AccessoryCombinationData, and the header row goes into AccessoryCombinationData
+                // under that same ID. Both tables therefore share one ID sequence.
+                combinationId = Math.Max(GetNextFreeID("AccessoryCombinations", transaction), GetNextFreeID("AccessoryCombinationData", transaction));
                 string cmdString = "INSERT INTO AccessoryCombinationData (ID, HashValue) VALUES ([ID:], [HashValue:])";
                 OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> parameters = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
                 OleDatabaseCommandParameter idParam = new OleDatabaseCommandParameter("ID", System.Data.OleDb.OleDbType.Integer, combinationId);
