@@ -186,8 +186,8 @@ namespace Structure
 
             if (DBMSType == StructureEnums.DatabaseTypes.MsSqlServer)
             {
-                commandText = @"DELETE FROM NodeLink
-                USING Node AS ParentNode, Node AS ChildNode
+                commandText = @"DELETE NodeLink
+                FROM NodeLink, Node AS ParentNode, Node AS ChildNode
                 WHERE ParentNode.ID = NodeLink.ParentID AND NodeLink.ChildID = ChildNode.ID AND
                 ChildNode.NodeTypeID=[NodeTypeID:] AND ChildNode.NodeSubTypeID=[NodeSubTypeID:] AND ParentNode.ID=[ParentNodeID:]";
             }
@@ -218,8 +218,8 @@ namespace Structure
 
             if (DBMSType == StructureEnums.DatabaseTypes.MsSqlServer)
             {
-                commandText = @"DELETE FROM NodeLink
-                USING Node AS ParentNode, Node AS ChildNode
+                commandText = @"DELETE NodeLink
+                FROM NodeLink, Node AS ParentNode, Node AS ChildNode
                 WHERE ParentNode.ID = NodeLink.ParentID AND NodeLink.ChildID = ChildNode.ID AND
                 ChildNode.NodeTypeID=[NodeTypeID:] AND ParentNode.ID=[ParentNodeID:]";
             }
