@@ -539,7 +539,7 @@ namespace Structure
                                      "FROM LS_AttributeValues WHERE LS_AttributeValues.AttributeID = [ValuesAttributeId:]";
 
             var comParam = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            comParam.Add(new OleDatabaseCommandParameter("[ValuesAttributeId:]", OleDbType.VarChar, 1286));
+            comParam.Add(new OleDatabaseCommandParameter("[ValuesAttributeId:]", OleDbType.Integer, 1286));
             var articleTable = productDatabaseAccess.ExecuteDBQuery(sqlFetchedArticleAttribute, comParam, false);
 
             foreach (DataRow cRow in articleTable.Rows)
@@ -550,8 +550,8 @@ namespace Structure
                          "WHERE LS_AttributeValues.AttributeID = [ValuesAttributeId:] AND LS_AttributeValues.ArticleNodeId = [ArticleNodeId:]";
 
                 var comPaFetchGeometries = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-                comPaFetchGeometries.Add(new OleDatabaseCommandParameter("[ValuesAttributeId:]", OleDbType.VarChar, 1286));
-                comPaFetchGeometries.Add(new OleDatabaseCommandParameter("[ArticleNodeId:]", OleDbType.VarChar, artNodeId));
+                comPaFetchGeometries.Add(new OleDatabaseCommandParameter("[ValuesAttributeId:]", OleDbType.Integer, 1286));
+                comPaFetchGeometries.Add(new OleDatabaseCommandParameter("[ArticleNodeId:]", OleDbType.Integer, artNodeId));
                 var resultTableOld = productDatabaseAccess.ExecuteDBQuery(sqlFetchGeometryValues, comPaFetchGeometries, false);
                 var content = "--";
                 var geomsString = string.Empty;
