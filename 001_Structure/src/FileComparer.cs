@@ -18,11 +18,11 @@ namespace Structure
         }
 
         /// <summary>
-        /// Hashes the Checksum, which must be non-null.
+        /// Hashes the ID, matching Equals.
         /// </summary>
         public int GetHashCode(File file)
         {
-            return file.Checksum.GetHashCode();
+            return file.ID.GetHashCode();
         }
     }
 }
