@@ -64,8 +64,11 @@ namespace Structure
 				}
                 else if (UpDownType == UpDownType.UseDefaultValue)
                 {
-                    // Any value, even one in range, is replaced by the default in this mode.
-                    base.Value = m_DefaultValue;
+                    // Out-of-range values are replaced by the default in this mode.
+                    if (value <= base.Maximum && value >= base.Minimum)
+                        base.Value = value;
+                    else
+                        base.Value = m_DefaultValue;
                 }
 			}			
 		}
