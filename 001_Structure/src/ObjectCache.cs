@@ -225,12 +225,9 @@ namespace Structure
             if (m_Contents.ContainsKey(key))
             {
                 m_Contents[key].LastAccess = DateTime.UtcNow;
-            }
-            if (m_DeletionOrder.Contains(key))
-            {
                 m_DeletionOrder.Remove(key);
+                m_DeletionOrder.Add(key);
             }
-            m_DeletionOrder.Add(key);
             m_Contents[key].AccessCount++;
             return m_Contents[key].Content;
         }
