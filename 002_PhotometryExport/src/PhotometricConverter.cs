@@ -463,9 +463,10 @@ namespace PhotometryExport
                     sb.AppendLine();
                 }
 
-                for (int i = 0; i < NrGAngles; i++)
+                for (int i = 0; i < NumOfChunks; i++)
                 {
-                    _textFileContent[36 + NrCPlanes + NrStdEquipments * 6] = value[i].ToString();
+                    for (int k = 0; k < NrGAngles; k++)
+                        _textFileContent[36 + NrCPlanes + NrGAngles + NrStdEquipments * 6 + (long)i * NrGAngles + k] = value[i][k].ToString();
                 }
 
                 sb = new StringBuilder();
@@ -956,8 +957,8 @@ namespace PhotometryExport
             }
             else if (Lenght == 0)
             {
-                Lenght = -Lenght;
-                Width = -Lenght;
+                Lenght = -Width;
+                Width = -Width;
             }
         }
 
