@@ -1726,7 +1726,7 @@ namespace PhotometryExport
                                 values[TextLeoLength] = 0;
                             }
                             generatedOk = WritePhotometryToIES(ldc, values[TextLeoLength], values[TextLeoWidth], CHeight,
-                                                    values[ConstIsRound], manufName, artName, artNo,
+                                                    values[LeoIsRound], manufName, artName, artNo,
                                                     fileNameWithoutExt, targetDir, lamps,
                                                     hasModel, description, rotateIes, wallmount, useModelLeoSize,
                                                     noLamps, false, rotation);
@@ -1943,16 +1943,16 @@ namespace PhotometryExport
                     }
                 }
 
-                // The original blocks kept in temp are put back after the new ones only when at
-                // least one new block was written.
+                // The original blocks kept in temp are put back with their count only when no new
+                // block was written.
                 if (numLamp != 0)
                 {
                     ldcLines[(int)FixedLdtLines.NumberLamps] = numLamp.ToString("0");
-                    ldcLines.InsertRange((int)FixedLdtLines.NumberLamps + 1, temp);
                 }
                 else
                 {
-                    ldcLines[(int)FixedLdtLines.NumberLamps] = numLamp.ToString("0");
+                    ldcLines[(int)FixedLdtLines.NumberLamps] = number.ToString("0");
+                    ldcLines.InsertRange((int)FixedLdtLines.NumberLamps + 1, temp);
                 }
             }
 
@@ -2011,7 +2011,7 @@ namespace PhotometryExport
                 }
             }
             //also check the field in camera db
-            if (lamps[0].Lamp.LampData.IsAbsolutePhotometry)
+            if (lamps.Count > 0 && lamps[0].Lamp.LampData.IsAbsolutePhotometry)
             {
                 isAbsolutPho = true;
             }
@@ -2484,7 +2484,9 @@ namespace PhotometryExport
             }
 
             //calculate total lumens and write correctionFactor compensated into ies
-            sumFluxOfLamps = lamps[0].Equip.NoLamps * lamps[0].Lamp.LampData.CorrectionFactor * lamps[0].Lamp.LampData.Flux;
+            // Without a lamp the file keeps its own lamp line and values.
+            if (lamps.Count > 0)
+                sumFluxOfLamps = lamps[0].Equip.NoLamps * lamps[0].Lamp.LampData.CorrectionFactor * lamps[0].Lamp.LampData.Flux;
             #endregion
 
             // tempIndex-1 places the lamp tags just before the last kept line scanned by the loop
@@ -2496,7 +2498,7 @@ namespace PhotometryExport
             double lumenPerLamp = sumFluxOfLamps / (double)numLampsTotal;
 
             //multiply all values inside cplane with a factor, which fit´ completely to it
-            if (lamps[0].Lamp.LampData.IsAbsolutePhotometry)
+            if (lamps.Count > 0 && lamps[0].Lamp.LampData.IsAbsolutePhotometry)
             {
                 var eulumdat = new Eulumdat2Impl();
                 LuminaireFileReader.LoadLuminaireStream(ldc.BinaryContent, (IEulumdat2)eulumdat);
@@ -2507,14 +2509,14 @@ namespace PhotometryExport
                 double absoluteFluxFactor = lampFlux / totalFlux;
                 ldcLines = CalculateNewValues(lumenPerLamp, ldcLines, noLamps, absoluteFluxFactor);
             }
-            else if (!convertedAndValuesAdapted)
+            else if (!convertedAndValuesAdapted && lamps.Count > 0)
             {
                 ldcLines = CalculateNewValues(lumenPerLamp, ldcLines, noLamps, 1);
             }
 
             /////////////Calculate and write values
             string multiplicatorFactor = lumenPerLamp.ToString("#0.###", CultureInfo.InvariantCulture);
-            if (lamps[0].Lamp.LampData.IsAbsolutePhotometry)//if photometry is absolute
+            if (lamps.Count > 0 && lamps[0].Lamp.LampData.IsAbsolutePhotometry)//if photometry is absolute
             {
                 // -1 lumens per lamp marks absolute photometry on the IES lamp line.
                 multiplicatorFactor = "-1";
@@ -2914,8 +2916,8 @@ namespace PhotometryExport
                             }
                             if (caseYAngle % 180 == 90)
                             {
-                                double x = caseY;
-                                caseY = caseZ;
+                                double x = caseX;
+                                caseX = caseZ;
                                 caseZ = x;
                             }
 
