@@ -119,13 +119,20 @@ namespace StandardCatalogue
 			if (i >= procs.Length) continue;
 			if (procs[i] == null) continue;
 			if (procs[i].Id == currentProc.Id) continue;
-		   if (currentProc.MainModule == null) continue;
-		   if (procs[i].MainModule == null) continue;
-			// Only file names are compared, so the same executable started from another folder
-			// also counts as running.
-			if (Path.GetFileName(procs[i].MainModule.FileName) == Path.GetFileName(currentProc.MainModule.FileName)) 
+			try
 			{
-			   return procs[i];
+			   if (currentProc.MainModule == null) continue;
+			   if (procs[i].MainModule == null) continue;
+			   // Only file names are compared, so the same executable started from another folder
+			   // also counts as running.
+			   if (Path.GetFileName(procs[i].MainModule.FileName) == Path.GetFileName(currentProc.MainModule.FileName)) 
+			   {
+				  return procs[i];
+			   }
+			}
+			catch (Exception)
+			{
+			   continue;
 			}
 		 }
 		 return null;
@@ -502,7 +509,16 @@ namespace StandardCatalogue
 						// url is declared inside the loop, so each listener captures its own link.
 						// The link is started on a new thread so the click handler returns at
 						// once.
-						new Thread(() => Process.Start(url)).Start();
+						new Thread(() =>
+						{
+						   try
+						   {
+							  Process.Start(url);
+						   }
+						   catch (Exception)
+						   {
+						   }
+						}).Start();
 					 }), false);
 				  }
 				  catch (Exception)
