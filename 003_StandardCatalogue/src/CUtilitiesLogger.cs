@@ -131,9 +131,9 @@ namespace StandardCatalogue
     /// </summary>
     public void Warn(System.Exception exn, string msg)
     {
-      // Expects a thrown exception, because TargetSite.ToString() needs a non-null TargetSite.
+      // An exception with no TargetSite, such as one never thrown, leaves the method line empty.
       // Source and TargetSite fill the file and method lines.
-      CUtilities.WritePlugInErrorInformation(exn.Source, exn.TargetSite.ToString(), "Warning: " + msg + ": " + exn.Message);
+      CUtilities.WritePlugInErrorInformation(exn.Source, Convert.ToString(exn.TargetSite), "Warning: " + msg + ": " + exn.Message);
     }
 
     /// <summary>
@@ -159,7 +159,7 @@ namespace StandardCatalogue
     {
       // The level prefixes the message, for example "Error: " + exn.Message. The stack trace is
       // not written.
-      CUtilities.WritePlugInErrorInformation(exn.Source, exn.TargetSite.ToString(), "Error: " + exn.Message);
+      CUtilities.WritePlugInErrorInformation(exn.Source, Convert.ToString(exn.TargetSite), "Error: " + exn.Message);
     }
 
     /// <summary>
@@ -168,7 +168,7 @@ namespace StandardCatalogue
     public void Error(System.Exception exn, string msg)
     {
       // Example: msg "Load" with exception message "x" gives "Error: Load: x".
-      CUtilities.WritePlugInErrorInformation(exn.Source, exn.TargetSite.ToString(), "Error: " + msg + ": " + exn.Message);
+      CUtilities.WritePlugInErrorInformation(exn.Source, Convert.ToString(exn.TargetSite), "Error: " + msg + ": " + exn.Message);
     }
 
     /// <summary>
@@ -199,7 +199,7 @@ namespace StandardCatalogue
     /// </summary>
     public void Fatal(System.Exception exn)
     {
-      CUtilities.WritePlugInErrorInformation(exn.Source, exn.TargetSite.ToString(), "Fatal error: " + exn.Message);
+      CUtilities.WritePlugInErrorInformation(exn.Source, Convert.ToString(exn.TargetSite), "Fatal error: " + exn.Message);
     }
 
     /// <summary>
@@ -207,7 +207,7 @@ namespace StandardCatalogue
     /// </summary>
     public void Fatal(System.Exception exn, string msg)
     {
-      CUtilities.WritePlugInErrorInformation(exn.Source, exn.TargetSite.ToString(), "Fatal error: " + msg + ": " + exn.Message);
+      CUtilities.WritePlugInErrorInformation(exn.Source, Convert.ToString(exn.TargetSite), "Fatal error: " + msg + ": " + exn.Message);
     }
 
     /// <summary>
