@@ -831,7 +831,7 @@ namespace Landeno.PhotometryTools.IES
             }
 
         /// <summary>
-        /// Collects the first 13 tokens after the TILT line, even across line breaks. Missing
+        /// Collects the 13 tokens of the multiple use line, even across line breaks. Missing
         /// fields stay null.
         /// </summary>
         public static void GetMultipleUseLine(List<string> ldcLines,out string[] multipleUseLine)
@@ -839,8 +839,7 @@ namespace Landeno.PhotometryTools.IES
             char delimiter = GetDelimiter(ldcLines);
             int index = 0;
             multipleUseLine = new string[13];
-            var tiltLineIdx = GetTiltLineIndex(ldcLines);
-            var lineIdx = tiltLineIdx+1;
+            var lineIdx = GetMultiUseLineStartIndex(ldcLines);
             for(int i = lineIdx;i<ldcLines.Count;i++)
                 {
                 string[] strings = ldcLines[i].Split(new char[] { delimiter },
@@ -867,34 +866,27 @@ namespace Landeno.PhotometryTools.IES
 
         private static int GetMultiUseLineEndIndex(List<string> ldcLines)
             {
-            var tiltLineIndex = GetTiltLineIndex(ldcLines);
-            var endIndex = -1;
-            var tempEndIndex = GetTempMultipleUseLineEndIdx(tiltLineIndex,ldcLines);
-            // TILT=INCLUDE adds further lines before the multiple use line
-            if(string.Compare("TILT=INCLUDE",ldcLines[tiltLineIndex],true)==0)
-                endIndex = tempEndIndex+4;
-            else
-                endIndex = tempEndIndex;
-            return endIndex;
+            // Counting starts below the lines that TILT=INCLUDE adds before the multiple use line.
+            return GetTempMultipleUseLineEndIdx(GetMultiUseLineStartIndex(ldcLines),ldcLines);
             }
 
-        private static int GetTempMultipleUseLineEndIdx(int tiltLineIdx,List<string> ldcLines)
+        private static int GetTempMultipleUseLineEndIdx(int startLineIdx,List<string> ldcLines)
             {
             int counter = 0;
             char delimiter = GetDelimiter(ldcLines);
-            for(var i = tiltLineIdx;i<ldcLines.Count;i++)
+            for(var i = startLineIdx;i<ldcLines.Count;i++)
                 {
                 var strings = ldcLines[i].Split(new char[] { delimiter },StringSplitOptions.RemoveEmptyEntries);
                 for(int j = 0;j<strings.Length;j++)
                     {
-                    // Counting starts at the TILT line itself, so the TILT token is one of the 13
-                    // counted.
-                    if(counter==13)
+                    // Counting starts at the first line of the multiple use line, so the 13th
+                    // token is reached at counter 12.
+                    if(counter==12)
                         return i;
                     counter++;
                     }
                 }
-            // Returns 0 when fewer than 13 tokens follow the TILT line.
+            // Returns 0 when fewer than 13 tokens are found.
             return 0;
             }
 
