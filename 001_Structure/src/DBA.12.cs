@@ -698,7 +698,7 @@ namespace Structure
             foreach (Node n in nodes)
             {
                 //Use the cache of already loaded geometries
-                if (_useCatalogueCache && _objectCache.ContainsKey(n.Id))
+                if (_useCatalogueCache && _objectCache.ContainsKey(n.Id) && _objectCacheLanguages[n.Id] == langID)
                 {
                     geometries.Add((Geometry)_objectCache.GetItem(n.Id));
                     _objectCacheStats[0] += 1;
@@ -728,7 +728,8 @@ namespace Structure
                                 //add it to the cache after loading it
                                 if (_useCatalogueCache)
                                 {
-                                    _objectCache.Add(n.Id, lampGeo);
+                                    if (_objectCache.Add(n.Id, lampGeo))
+                                        _objectCacheLanguages[n.Id] = langID;
                                     _objectCacheStats[1] += 1;
                                 }
                                 break;
@@ -780,7 +781,8 @@ namespace Structure
                                     //add it to the cache after loading it
                                     if (_useCatalogueCache)
                                     {
-                                        _objectCache.Add(n.Id, filter);
+                                        if (_objectCache.Add(n.Id, filter))
+                                            _objectCacheLanguages[n.Id] = langID;
                                         _objectCacheStats[1] += 1;
                                     }
                                 }

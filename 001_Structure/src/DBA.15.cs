@@ -219,10 +219,10 @@ namespace Structure {
             for (int i=0;i<rowCount;i++) {
                 groupNodeID=Convert.ToInt32(groupIDTable.Rows[i]["GroupNodeID"]);
                 Group group;
-                // With the catalogue cache on, each group node is built once and reused; slot 0 of
-                // the stats counts hits and slot 1 counts misses.
+                // With the catalogue cache on, each group node is built once and reused in the same
+                // language; slot 0 of the stats counts hits and slot 1 counts misses.
                 if (this._useCatalogueCache) {
-                    if (_objectCache.ContainsKey(groupNodeID)) {
+                    if (_objectCache.ContainsKey(groupNodeID) && _objectCacheLanguages[groupNodeID] == langID) {
                         _objectCacheStats[0]++;
                         group = (Group)this._objectCache.GetItem(groupNodeID);
                     }
@@ -231,7 +231,8 @@ namespace Structure {
                         group = this._useFileContentCache ? this.GetGroupUsingFileCache(groupNodeID, langID, transaction) : this.GetGroup(groupNodeID, langID, transaction);
                         // A null group (node not found by GetGroup) is cached too, so later
                         // lookups for that ID return null without querying again.
-                        this._objectCache.Add(groupNodeID, group);
+                        if (this._objectCache.Add(groupNodeID, group))
+                            _objectCacheLanguages[groupNodeID] = langID;
 
                     }
                 }
