@@ -334,7 +334,7 @@ namespace Structure
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
-            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.Integer, Convert.ToString(0));
+            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
             collAll_AdditionalInformation_DELETED.Add(pInfoType_Unknown);
             collAll_AdditionalInformation_DELETED.Add(pContent_DELETED);
             DataTable tblRef_AdditionalInformation_DELETED = new DataTable();
@@ -397,7 +397,7 @@ namespace Structure
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
-            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.Integer, Convert.ToString(0));
+            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
             collAll_DELETED.Add(pInfoType_Unknown);
             collAll_DELETED.Add(pContent_DELETED);
             DataTable tblRef_All_DELETED = new DataTable();
@@ -459,7 +459,7 @@ namespace Structure
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalModuleInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
-            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.Integer, Convert.ToString(0));
+            OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
             collAll_AdditionalModuleInformation_DELETED.Add(pInfoType_Unknown);
             collAll_AdditionalModuleInformation_DELETED.Add(pContent_DELETED);
             DataTable tblRef_All_AdditionalModuleInformation_DELETED = new DataTable();
