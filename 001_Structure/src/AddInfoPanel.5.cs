@@ -767,7 +767,7 @@ namespace Structure
 		}
 
 		/// <summary>
-		/// Clears slot 1 for the language in cmbLanguage. The entry is replaced with a new File, so
+		/// Clears slot 1 for the language in cmbLanguagePic. The entry is replaced with a new File, so
 		/// earlier content, file name and ID are dropped, and only InternalName and LanguageID are
 		/// set again.
 		/// </summary>
@@ -776,7 +776,7 @@ namespace Structure
 			Changed = true;
 			if (Changing != null) Changing(this, e);
 
-			int language = ((Item)cmbLanguage.SelectedItem).Key;
+			int language = ((Item)cmbLanguagePic.SelectedItem).Key;
 			// The entry is replaced rather than removed, so the slot keeps an entry for this
 			// language with VolatileTag false.
 			m_LangDepPic1[language] = new File();
@@ -791,14 +791,14 @@ namespace Structure
 		}
 
 		/// <summary>
-		/// Same steps as btnDeletePic1_Click, for slot 2, with the language taken from cmbLanguage.
+		/// Same steps as btnDeletePic1_Click, for slot 2, with the language taken from cmbLanguagePic.
 		/// </summary>
 		private void btnDeletePic2_Click(object sender, EventArgs e)
 		{
 			Changed = true;
 			if (Changing != null) Changing(this, e);
 
-			int language = ((Item)cmbLanguage.SelectedItem).Key;
+			int language = ((Item)cmbLanguagePic.SelectedItem).Key;
 			m_LangDepPic2[language] = new File();
 			m_LangDepPic2[language].InternalName = "Pic2";
 			m_LangDepPic2[language].LanguageID = language;
