@@ -579,11 +579,11 @@ namespace Structure
                 else
                 {
                     LanguageDependentInformation langDepInfo = null;
-                    // The match here uses ID and DialDefined only. Entries that differ only in
-                    // TypeName resolve to the first one found.
+                    // The match uses ID, DialDefined and TypeName, the same parts as the key, so
+                    // each TypeName of a text gets its own rows.
                     foreach (LanguageDependentInformation item in languageDependentInfos)
                     {
-                        if (item.ID == iID && item.DialDefined == iDialDefined)
+                        if (item.ID == iID && item.DialDefined == iDialDefined && item.TypeName == typeName)
                         {
                             langDepInfo = item;
                             break;
