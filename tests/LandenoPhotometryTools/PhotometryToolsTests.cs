@@ -58,6 +58,10 @@ namespace BackEnd.Tests.LandenoPhotometryTools
             Assert.Equal(LdtSymmetry.C0ToC180Mirrored, ies.Symmetry);
             Assert.Equal(new float[] { 0, 90, 180 }, ies.CPlanes);
             Assert.Equal(new float[] { 100, 80, 10, 110, 85, 11, 120, 90, 12 }, ies.IValues);
+            // Four lines of tilt data stand between TILT=INCLUDE and the lamp line.
+            var tilted = File.ReadAllLines(Data("c0c180.ies")).SelectMany(line => line == "TILT=NONE" ? new[] { "TILT=INCLUDE", "1", "3", "0 45 90", "1 0.9 0.8" } : new[] { line }).ToList();
+            IESData read = IESFile.Read(tilted);
+            Assert.Equal(new[] { ies.CPlanes, ies.IValues }, new[] { read.CPlanes, read.IValues });
         }
 
         [Fact]

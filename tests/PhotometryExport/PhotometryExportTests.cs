@@ -136,6 +136,28 @@ namespace BackEnd.Tests.PhotometryExport
         }
 
         [Fact]
+        public void SurfaceLitByAModuleWithoutLampsKeepsTheFilesOwnLampData()
+        {
+            var articles = new[] { "sym2.ldt", "c0c180.ies" }.Select(photometry =>
+            {
+                GeometryCombi leo = Leo(photometry);
+                leo.GeometryCombis[0].Geometries[1] = new Module();
+                var article = new Article("NL-" + Path.GetFileNameWithoutExtension(photometry)) { Manufacturer = "Landeno", GeometryCombis = { leo } };
+                article.Geometries.Add(new Geometry { NodeSubType = (int)NodeSubTypes.LuminaireCase, SizeX = 0.2, SizeY = 0.6 });
+                return article;
+            }).ToList();
+            var exporter = new PhotometryExporter("");
+
+            Assert.Equal(2, exporter.ExportPhotometries(articles, 0, Path.Combine(_dir, "ldt"), "Landeno", PhotometryType.LDT, false));
+            Assert.Equal(2, exporter.ExportPhotometries(articles, 0, Path.Combine(_dir, "ies"), "Landeno", PhotometryType.IES, false));
+
+            IEulumdat2Writable ldt = LDTFile.Read(Path.Combine(_dir, "ldt", Files("ldt")[1]));
+            Assert.Equal(new object[] { 1, "LED", 4000.0 }, new object[] { ldt.StdEquipments.Single().NrLamps, ldt.StdEquipments.Single().LampType, ldt.StdEquipments.Single().TotalFlux });
+            string[] ies = Ies("ies", Files("ies")[0]);
+            Assert.Equal(new[] { "1 1000 1 3 3 1 2 0.5 0.1 0", "100 80 10" }, new[] { ies[1], ies[5] });
+        }
+
+        [Fact]
         public void AbsolutePhotometryHasOneLampSetOfMinusOneLampsAndIesScaledToTheLampFlux()
         {
             int id = Save("ABS", "Landeno", Leo("sym2.ldt", absolute: true));

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
 using System.Linq;
+using Dial.Data.OleDatabases;
 using Structure;
 using Structure.LUMsearchManufFeatures.Container;
 using StructureEnums;
@@ -82,11 +85,31 @@ namespace BackEnd.Tests.Structure
             DataRow row = Dba.GetAccessoryList(1, false).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { accessoryId, "Filter rot", "F-1" }, new[] { row["ID"], row["Name"], row["Number"] });
             Assert.Equal(accessoryId, Dba.GetModificationCombi(modificationsId, false).Modifications.Single().ReferenceNodeId);
+            // An empty combination writes no accessory row; the next one still gets an ID of its own.
+            int empty = Dba.SaveAccessoryCombination(new List<int>(), false, false);
+            Assert.NotEqual(empty, Dba.SaveAccessoryCombination(new List<int> { accessoryId }, false, false));
             ManufacturerInfo read = Dba.GetManufacturerInfoList(false).Single();
             Assert.Equal("Landeno", read.GetName(0));
             Assert.Equal(new byte[] { 4, 5 }, read.GetLogo(0).BinaryContent);
             HierarchyItem readTop = Dba.GetHierarchyByLangID(1, NodeSubTypes.LampType, false).HierarchyTopLevelItems.Single();
             Assert.Equal(new[] { groupId, groupId }, new[] { readTop.GroupID, readTop.HierarchyChildItems.Single().GroupID });
+        }
+
+        [Fact]
+        public void TextLinkedUnderTwoTypeNamesKeepsItsTranslationUnderEach()
+        {
+            int node = Dba.CreateNewNode((int)NodeTypes.Article, 0, string.Empty, false);
+            var parameters = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
+            parameters.Add(new OleDatabaseCommandParameter("Node", OleDbType.Integer, node));
+            foreach (string text in new[] { "Red", "Rot", "A", "B" })
+                parameters.Add(new OleDatabaseCommandParameter(text, OleDbType.VarWChar, text));
+            Dba.ExecuteDBNonQuery("INSERT INTO LanguageDependentInfo (ID, LanguageID, DialDefined, SortNo, LanguageDependentInfoTypeID, Content) VALUES (900, 0, 1, 0, 0, [Red:]), (900, 1, 1, 0, 0, [Rot:])", parameters, false);
+            Dba.ExecuteDBNonQuery("INSERT INTO LanguageDependentInfoLink (ParentID, ChildID, SortNo, TypeName) VALUES ([Node:], 900, 0, [A:]), ([Node:], 900, 0, [B:])", parameters, false);
+
+            var plain = Dba.GetLanguageDependentInformationList(node, 0, false);
+            var sorted = Dba.GetLanguageDependentInformationListWithSortNo(node, 0, false).Select(n => (LanguageDependentInformation)n.Content);
+            foreach (var texts in new[] { plain, sorted })
+                Assert.Equal(new[] { "A Red Rot", "B Red Rot" }, texts.Select(t => t.TypeName + " " + t.Content + " " + t.Translations[1]).OrderBy(t => t));
         }
 
         [Fact]
@@ -114,6 +137,9 @@ namespace BackEnd.Tests.Structure
             DataRow row = Dba.GetLampList(0, false, false).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { id, "LED 8W", 800.0 }, new[] { row["ID"], row["Name"], row["Flux"] });
             Assert.Equal("warm white", Dba.GetLampColor(id, 0, false));
+            // A deleted lamp is left out of the list of given lamps.
+            Assert.True(Dba.DeleteLamp(id, false, true));
+            Assert.Empty(Dba.GetLampList(0, new List<int> { id }, false, false).Rows);
         }
 
         [Fact]
