@@ -32,7 +32,7 @@ namespace Structure
         }
 
         // The node, subtype and category numbers the panel gives the files it creates. They are
-        // the numbers the panel reads back (AddInfoPanel.2.cs: subtype SubTypes.PHOTOMETRICAL_FILE,
+        // the numbers the panel reads back (AddInfoPanel.Loading.cs: subtype SubTypes.PHOTOMETRICAL_FILE,
         // category FileCategories.PDF or Picture) and that DBA stores for a file node.
 
         public enum NodeTypes { LuminaireAccompanyingData = (int)StructureEnums.NodeTypes.File }

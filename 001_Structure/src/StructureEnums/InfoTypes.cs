@@ -48,7 +48,7 @@ namespace StructureEnums
     /// </summary>
     public static class InformationType
     {
-        public const int ParentGeometryID = (int)InfoTypes.StructureID; // DbaLuminaire writes, DBA.13.cs reads as StructureID
+        public const int ParentGeometryID = (int)InfoTypes.StructureID; // DbaLuminaire writes, DBA.GetGeometryAndInformation.cs reads as StructureID
         public const int LumSearchExcludingServices = 24;
     }
 
@@ -76,7 +76,7 @@ namespace StructureEnums
 
     /// <summary>
     /// The editor's ten texts use the language dependent info types 12-21, its further ten 26-35
-    /// (AddInfoPanel.8.cs).
+    /// (AddInfoPanel.Values.cs).
     /// </summary>
     public enum PossibleInformationTypes
     {

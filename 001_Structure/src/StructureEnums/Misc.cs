@@ -3,7 +3,7 @@ using System;
 namespace StructureEnums
 {
     /// <summary>
-    /// Status bits of _ArticleStatus.ArticleStatusID; 16 marks a deleted article (DBA.19.cs).
+    /// Status bits of _ArticleStatus.ArticleStatusID; 16 marks a deleted article (DBA.DeletedStatusAndNodeSearch.cs).
     /// </summary>
     [Flags]
     public enum ArticleStatus

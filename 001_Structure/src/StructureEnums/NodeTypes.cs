@@ -14,7 +14,7 @@ namespace StructureEnums
     {
         Luminaire = Article,
         Article = 0,
-        Assembly = Article, // carries the article status (DBA.19.cs)
+        Assembly = Article, // carries the article status (DBA.DeletedStatusAndNodeSearch.cs)
         LampNode = 1,
         Geometry = 1, // label "Geometry" in the lamp list SQL
         Lamp = LampNode,

@@ -9,7 +9,7 @@ namespace StructureEnums
     public enum TableNames
     {
         Article = 0,
-        Root = 0, // node 0 is the parent of the lamps (DBA.17.cs GetLampList)
+        Root = 0, // node 0 is the parent of the lamps (DBA.LinksAndLampList.cs GetLampList)
         Node = 1,
         NODE = Node,
         NodeLink = Node,

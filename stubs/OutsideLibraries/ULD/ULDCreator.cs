@@ -75,5 +75,5 @@ namespace Landeno.Ralneren.LuminaireDataTools
     }
 }
 
-// Only imported (001 DBA.11.cs:27); nothing of it is used.
+// Only imported (001 DBA.CountsAndDeletes.cs:27); nothing of it is used.
 namespace Landeno.Ralneren.LuminaireDataTools.DatabaseConstants { internal class NamespaceMarker { } }
