@@ -23,10 +23,10 @@ namespace Structure
 
             var borderStyle = BorderStyle.None;
             
-            // Despite its name, this rebuilds pane idx. It disposes any earlier "labelWWP" and
+            // Rebuilds pane idx: disposes any earlier "labelWWP" and
             // "txtWWP" controls with that index, then creates a new label and rich text box that
             // copy the text of "labelText" + idx.
-            Action<TabPage, int> deleteLabelAndTextBox = (parent, idx) =>
+            Action<TabPage, int> rebuildPane = (parent, idx) =>
             {
                 Label label = null;
                 // deletes the word wrap controls with the given index
@@ -76,7 +76,7 @@ namespace Structure
             // Indices 1 to 6 are processed in order, which fixes the left-to-right order of the
             // panes.
             for (var i = 1; i <= 6; i++)
-                deleteLabelAndTextBox(tabPage, i);
+                rebuildPane(tabPage, i);
         }
     } // end public class AddInfoPanel : BasicToolPanel
 }

@@ -12,7 +12,7 @@ namespace Structure
 {
     public partial class DBA
     {
-        //#11218 check MF tab if orphan exists af MF linkede til en særlig InfoType ikke findes
+        //check MF tab if orphan exists af MF linkede til en særlig InfoType ikke findes
         public CheckInfo CheckLampMFOrphans(bool transaction)
         {
             CheckInfo info = new CheckInfo();
@@ -84,7 +84,7 @@ namespace Structure
             return info;
         }
 
-        //#11218 check GeoHeightLEO toh orphans findes
+        //check GeoHeightLEO toh orphans findes
         public CheckInfo CheckGeoHeightLEOOrphans(bool transaction)
         {
             CheckInfo info = new CheckInfo();

@@ -1202,9 +1202,9 @@ namespace StandardCatalogue
         {
             this.dgvResult.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader);
 
-            // Extend leftColumn to fit right edge of DataGridview -- if none comes behind DataGridview
+            // Extend the last visible column to fit right edge of DataGridview -- if none comes behind DataGridview
             int overAllWidth = 0;
-            int leftColumnIndex = -1;
+            int lastVisibleColumnIndex = -1;
 
             foreach (DataGridViewColumn column in this.dgvResult.Columns)
             {
@@ -1213,8 +1213,7 @@ namespace StandardCatalogue
                     continue;
                 }
                 overAllWidth += column.Width;
-                // Ends up as the last visible column, despite the name.
-                leftColumnIndex = column.Index;
+                lastVisibleColumnIndex = column.Index;
             }
 
             // Spare width is the client width minus the visible columns and a 3 px margin. For
@@ -1228,9 +1227,9 @@ namespace StandardCatalogue
             }
 
             // Only widens, never shrinks. It does nothing when no column is visible.
-            if ((widthDiff > 0) && (leftColumnIndex > -1))
+            if ((widthDiff > 0) && (lastVisibleColumnIndex > -1))
             {
-                this.dgvResult.Columns[leftColumnIndex].Width = this.dgvResult.Columns[leftColumnIndex].Width + widthDiff;
+                this.dgvResult.Columns[lastVisibleColumnIndex].Width = this.dgvResult.Columns[lastVisibleColumnIndex].Width + widthDiff;
             }
         }
 
