@@ -72,7 +72,7 @@ namespace Structure
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> Params = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             // Information rows of type 8 whose content is "0" mark their parent node as deleted.
             // The same pair is used in IsNodeMarkedDeleted and GetDeletedLampList.
-            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             // The value is the string "0" typed as VarWChar, as in the other two places that use
             // the same status.
             OleDatabaseCommandParameter StatusParam = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
@@ -119,7 +119,7 @@ namespace Structure
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> Params = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             OleDatabaseCommandParameter NodeParam = new OleDatabaseCommandParameter("NodeID", OleDbType.Integer, nodeId);
             OleDatabaseCommandParameter StatusParam = new OleDatabaseCommandParameter("Status", OleDbType.VarWChar, Convert.ToString(0));
-            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             Params.Add(NodeParam);
             Params.Add(StatusParam);
             Params.Add(InfoTypeParam);
@@ -160,7 +160,7 @@ namespace Structure
             /* GET LAMPS WITH STATUS "DELETED" */
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> Params2 = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter InfoTypeParam = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter StatusParam = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
             Params2.Add(InfoTypeParam);
             Params2.Add(StatusParam);

@@ -181,7 +181,7 @@ namespace Structure {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> parList = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             // 19 is the node type used for groups in this file; GetGroupList, GetNodeGroupList and
             // GetGroup all rely on the same value.
-            OleDatabaseCommandParameter par1 = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 19);
+            OleDatabaseCommandParameter par1 = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.GroupNode);
             OleDatabaseCommandParameter par2 = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, groupID);
             OleDatabaseCommandParameter par3 = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter par4 = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 22);
@@ -207,7 +207,7 @@ namespace Structure {
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> parList = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             OleDatabaseCommandParameter par1 = new OleDatabaseCommandParameter("NodeID", OleDbType.Integer, nodeID);
-            OleDatabaseCommandParameter par2 = new OleDatabaseCommandParameter("NodeTypeGroup", OleDbType.Integer, 19);
+            OleDatabaseCommandParameter par2 = new OleDatabaseCommandParameter("NodeTypeGroup", OleDbType.Integer, (int)StructureEnums.NodeTypes.GroupNode);
             parList.Add(par1);
             parList.Add(par2);
 
@@ -251,7 +251,7 @@ namespace Structure {
             List<Group> groupList = new List<Group>();
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> parList = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter par1 = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 19);
+            OleDatabaseCommandParameter par1 = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.GroupNode);
             OleDatabaseCommandParameter par2 = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, groupSubTypeID);
             parList.Add(par1);
             parList.Add(par2);

@@ -22,8 +22,8 @@ namespace Structure
         public DataTable GetModuleList(int langID, bool transaction)
         {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalModuleInformation = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pNodeType_Module = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 23);//Module
-            OleDatabaseCommandParameter pNodeSybType_Module = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, 32);//Module
+            OleDatabaseCommandParameter pNodeType_Module = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.Module);
+            OleDatabaseCommandParameter pNodeSybType_Module = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, (int)StructureEnums.NodeSubTypes.Module);
             OleDatabaseCommandParameter pLanguage = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter pLDIType = new OleDatabaseCommandParameter("LDIType", OleDbType.Integer, 0);
             collAll_AdditionalModuleInformation.Add(pNodeType_Module);
@@ -101,9 +101,9 @@ namespace Structure
             }
             #endregion
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalModuleInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter infotype_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter infotype_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            collAll_AdditionalModuleInformation_DELETED.Add(infotype_Unknown);
+            collAll_AdditionalModuleInformation_DELETED.Add(infotype_Status);
             collAll_AdditionalModuleInformation_DELETED.Add(pContent_DELETED);
             #region
             DataTable tblRef_All_AdditionalModuleInformation_DELETED = new DataTable();
@@ -215,9 +215,9 @@ namespace Structure
 
             // get deleted
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> coll_AdditionalModuleInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter infotype_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter infotype_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            coll_AdditionalModuleInformation_DELETED.Add(infotype_Unknown);
+            coll_AdditionalModuleInformation_DELETED.Add(infotype_Status);
             coll_AdditionalModuleInformation_DELETED.Add(pContent_DELETED);
             DataTable deleted =
                 this.ExecuteDBQuery(@"SELECT InformationLink.ParentID AS ID
@@ -255,8 +255,8 @@ namespace Structure
         public DataTable GetFilterList(int langID, bool transaction)
         {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalInformation = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pNodeType_Filter = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 1);
-            OleDatabaseCommandParameter pNodeSybType_Filter = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, 31);//Filters
+            OleDatabaseCommandParameter pNodeType_Filter = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.Geometry);
+            OleDatabaseCommandParameter pNodeSybType_Filter = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, (int)StructureEnums.NodeSubTypes.Filter);
             OleDatabaseCommandParameter pLanguage = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter pLDIType = new OleDatabaseCommandParameter("LDIType", OleDbType.Integer, 1);
             collAll_AdditionalInformation.Add(pNodeType_Filter);
@@ -275,9 +275,9 @@ namespace Structure
             , collAll_AdditionalInformation, transaction);
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter pInfoType_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            collAll_AdditionalInformation_DELETED.Add(pInfoType_Unknown);
+            collAll_AdditionalInformation_DELETED.Add(pInfoType_Status);
             collAll_AdditionalInformation_DELETED.Add(pContent_DELETED);
             DataTable tblRef_AdditionalInformation_DELETED = new DataTable();
             tblRef_AdditionalInformation_DELETED = this.ExecuteDBQuery(
@@ -316,8 +316,8 @@ namespace Structure
         public DataTable GetDeletedFilterList(int langID, bool transaction)
         {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalInformation = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pNodeType_Filter = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 1);
-            OleDatabaseCommandParameter pNodeSybType_Filter = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, 31);//Filters
+            OleDatabaseCommandParameter pNodeType_Filter = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.Geometry);
+            OleDatabaseCommandParameter pNodeSybType_Filter = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, (int)StructureEnums.NodeSubTypes.Filter);
             OleDatabaseCommandParameter pLanguage = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter pLDIType = new OleDatabaseCommandParameter("LDIType", OleDbType.Integer, 0);
             collAll_AdditionalInformation.Add(pNodeType_Filter);
@@ -333,9 +333,9 @@ namespace Structure
             , collAll_AdditionalInformation, transaction);
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter pInfoType_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            collAll_AdditionalInformation_DELETED.Add(pInfoType_Unknown);
+            collAll_AdditionalInformation_DELETED.Add(pInfoType_Status);
             collAll_AdditionalInformation_DELETED.Add(pContent_DELETED);
             DataTable tblRef_AdditionalInformation_DELETED = new DataTable();
             tblRef_AdditionalInformation_DELETED = this.ExecuteDBQuery(
@@ -379,7 +379,7 @@ namespace Structure
         public DataTable GetDeletedAccessoriesList(int langID, bool transaction)
         {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pNodeType = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 28);// Accessory
+            OleDatabaseCommandParameter pNodeType = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.Accessory);
             OleDatabaseCommandParameter pNodeSybType = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, 0);
             OleDatabaseCommandParameter pLanguage = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter pLDIType = new OleDatabaseCommandParameter("LDIType", OleDbType.Integer, 0);
@@ -396,9 +396,9 @@ namespace Structure
             , collAll, transaction);
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter pInfoType_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            collAll_DELETED.Add(pInfoType_Unknown);
+            collAll_DELETED.Add(pInfoType_Status);
             collAll_DELETED.Add(pContent_DELETED);
             DataTable tblRef_All_DELETED = new DataTable();
             tblRef_All_DELETED = this.ExecuteDBQuery(
@@ -441,8 +441,8 @@ namespace Structure
         public DataTable GetDeletedModuleList(int langID, bool transaction)
         {
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalModuleInformation = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pNodeType_Module = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, 23); //module
-            OleDatabaseCommandParameter pNodeSybType_Module = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, 32);// module
+            OleDatabaseCommandParameter pNodeType_Module = new OleDatabaseCommandParameter("NodeTypeID", OleDbType.Integer, (int)StructureEnums.NodeTypes.Module);
+            OleDatabaseCommandParameter pNodeSybType_Module = new OleDatabaseCommandParameter("NodeSubTypeID", OleDbType.Integer, (int)StructureEnums.NodeSubTypes.Module);
             OleDatabaseCommandParameter pLanguage = new OleDatabaseCommandParameter("LangID", OleDbType.Integer, langID);
             OleDatabaseCommandParameter pLDIType = new OleDatabaseCommandParameter("LDIType", OleDbType.Integer, 0);
             collAll_AdditionalModuleInformation.Add(pNodeType_Module);
@@ -458,9 +458,9 @@ namespace Structure
             , collAll_AdditionalModuleInformation, transaction);
 
             OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> collAll_AdditionalModuleInformation_DELETED = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-            OleDatabaseCommandParameter pInfoType_Unknown = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, 8);
+            OleDatabaseCommandParameter pInfoType_Status = new OleDatabaseCommandParameter("InfoType", OleDbType.Integer, (int)StructureEnums.InfoTypes.Status);
             OleDatabaseCommandParameter pContent_DELETED = new OleDatabaseCommandParameter("StatusDeleted", OleDbType.VarWChar, Convert.ToString(0));
-            collAll_AdditionalModuleInformation_DELETED.Add(pInfoType_Unknown);
+            collAll_AdditionalModuleInformation_DELETED.Add(pInfoType_Status);
             collAll_AdditionalModuleInformation_DELETED.Add(pContent_DELETED);
             DataTable tblRef_All_AdditionalModuleInformation_DELETED = new DataTable();
             #region

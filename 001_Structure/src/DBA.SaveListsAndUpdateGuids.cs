@@ -130,7 +130,7 @@ namespace Structure
                 string query = "UPDATE Link SET ChildID=[NewChildID:] WHERE ChildTableNameID=[ChildTableNameID:] AND ChildID=[ChildID:]";
                 OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> commandParameterCollection5 = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
                 OleDatabaseCommandParameter parameter15 = new OleDatabaseCommandParameter("NewChildID", OleDbType.Integer, file.FileNameID);
-                OleDatabaseCommandParameter parameter16 = new OleDatabaseCommandParameter("ChildTableNameID", OleDbType.Integer, 26);
+                OleDatabaseCommandParameter parameter16 = new OleDatabaseCommandParameter("ChildTableNameID", OleDbType.Integer, (int)StructureEnums.TableNames.FileName);
                 OleDatabaseCommandParameter parameter17 = new OleDatabaseCommandParameter("ChildID", OleDbType.Integer, fileNameID);
                 commandParameterCollection5.Add(parameter15);
                 commandParameterCollection5.Add(parameter16);
@@ -504,7 +504,7 @@ namespace Structure
                 int num = 0;
                 string query = "SELECT Information.ID, Count(InformationLink.ParentID) AS ItemCount\r\nFROM Information LEFT JOIN InformationLink ON Information.ID = InformationLink.ChildID\r\nGROUP BY Information.ID, Information.DialDefined, Information.InformationTypeID\r\nHAVING (((Information.DialDefined)=1) AND ((Information.InformationTypeID)=[InfoTypeID:]));";
                 OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter> commandParameterCollection = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
-                OleDatabaseCommandParameter parameter = new OleDatabaseCommandParameter("InfoTypeID", OleDbType.Integer, 25);
+                OleDatabaseCommandParameter parameter = new OleDatabaseCommandParameter("InfoTypeID", OleDbType.Integer, (int)StructureEnums.InfoTypes.UpdateGUID);
                 commandParameterCollection.Add(parameter);
                 DataTable dataTable = this.ExecuteDBQuery(query, commandParameterCollection, transaction);
                 List<int> list = new List<int>();
