@@ -39,6 +39,15 @@ namespace Structure
         private readonly int[] _objectCacheStats = new int[2];
         private readonly int[] _articleCacheStats = new int[2];
 
+        /// <summary>
+        /// Key of a node in the catalogue caches: an object loaded in one language is not served
+        /// for another.
+        /// </summary>
+        private static string CacheKey(int nodeID, int langID)
+        {
+            return nodeID + "_" + langID;
+        }
+
         private readonly bool _useCatalogueCache;
         private bool _useFileContentCache;
         private bool _deactivateFileCache;

@@ -17,9 +17,6 @@ namespace Structure
     public partial class DBA
     {
 
-        // Language with which each article in the catalogue cache was loaded.
-        private Dictionary<int, int> _articleCacheLangIDs = new Dictionary<int, int>();
-
         #region Technical Methods
 
         public LampDataObj GetLampData(int nodeID, bool transaction)
@@ -469,11 +466,10 @@ namespace Structure
             // When the catalogue cache is on, a cached article is returned as the very same
             // instance. Counter 0 counts hits and counter 1 counts misses that were added to the
             // cache.
-            if ((_useCatalogueCache) && (_articleCache.ContainsKey(nodeID))
-                && _articleCacheLangIDs.ContainsKey(nodeID) && (_articleCacheLangIDs[nodeID] == langID))
+            if ((_useCatalogueCache) && (_articleCache.ContainsKey(CacheKey(nodeID, langID))))
             {
                 _articleCacheStats[0] += 1;
-                return (Article)_articleCache.GetItem(nodeID);
+                return (Article)_articleCache.GetItem(CacheKey(nodeID, langID));
             }
 
             // The table is recreated for every article that is actually loaded, so parent links
@@ -626,11 +622,10 @@ namespace Structure
             }
 
             //Add luminaire to cache and increase the cache counter
-            if (_useCatalogueCache && !_articleCache.ContainsKey(nodeID))
+            if (_useCatalogueCache)
             {
                 _articleCacheStats[1] += 1;
-                _articleCache.Add(nodeID, article);
-                _articleCacheLangIDs[nodeID] = langID;
+                _articleCache.Add(CacheKey(nodeID, langID), article);
             }
 
             return (article);
@@ -698,9 +693,9 @@ namespace Structure
             foreach (Node n in nodes)
             {
                 //Use the cache of already loaded geometries
-                if (_useCatalogueCache && _objectCache.ContainsKey(n.Id) && _objectCacheLanguages[n.Id] == langID)
+                if (_useCatalogueCache && _objectCache.ContainsKey(CacheKey(n.Id, langID)))
                 {
-                    geometries.Add((Geometry)_objectCache.GetItem(n.Id));
+                    geometries.Add((Geometry)_objectCache.GetItem(CacheKey(n.Id, langID)));
                     _objectCacheStats[0] += 1;
                 }//if useCatalogueCache  
                 else
@@ -728,8 +723,7 @@ namespace Structure
                                 //add it to the cache after loading it
                                 if (_useCatalogueCache)
                                 {
-                                    if (_objectCache.Add(n.Id, lampGeo))
-                                        _objectCacheLanguages[n.Id] = langID;
+                                    _objectCache.Add(CacheKey(n.Id, langID), lampGeo);
                                     _objectCacheStats[1] += 1;
                                 }
                                 break;
@@ -781,8 +775,7 @@ namespace Structure
                                     //add it to the cache after loading it
                                     if (_useCatalogueCache)
                                     {
-                                        if (_objectCache.Add(n.Id, filter))
-                                            _objectCacheLanguages[n.Id] = langID;
+                                        _objectCache.Add(CacheKey(n.Id, langID), filter);
                                         _objectCacheStats[1] += 1;
                                     }
                                 }

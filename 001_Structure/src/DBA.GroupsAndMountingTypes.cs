@@ -222,17 +222,16 @@ namespace Structure {
                 // With the catalogue cache on, each group node is built once and reused in the same
                 // language; slot 0 of the stats counts hits and slot 1 counts misses.
                 if (this._useCatalogueCache) {
-                    if (_objectCache.ContainsKey(groupNodeID) && _objectCacheLanguages[groupNodeID] == langID) {
+                    if (_objectCache.ContainsKey(CacheKey(groupNodeID, langID))) {
                         _objectCacheStats[0]++;
-                        group = (Group)this._objectCache.GetItem(groupNodeID);
+                        group = (Group)this._objectCache.GetItem(CacheKey(groupNodeID, langID));
                     }
                     else {
                         _objectCacheStats[1]++;
                         group = this._useFileContentCache ? this.GetGroupUsingFileCache(groupNodeID, langID, transaction) : this.GetGroup(groupNodeID, langID, transaction);
                         // A null group (node not found by GetGroup) is cached too, so later
                         // lookups for that ID return null without querying again.
-                        if (this._objectCache.Add(groupNodeID, group))
-                            _objectCacheLanguages[groupNodeID] = langID;
+                        this._objectCache.Add(CacheKey(groupNodeID, langID), group);
 
                     }
                 }

@@ -94,7 +94,7 @@ namespace Structure
         /// <summary>
         /// Returns the applications linked as children of the given node, one per NodeLink row.
         /// With the catalogue cache on, each is loaded once and later served from the object cache,
-        /// keyed by node ID, when requested again in the same language.
+        /// keyed by node ID and language.
         /// </summary>
         public List<LUMsearchApplication> GetNodeLUMsearchApplicationList(int nodeID, int langID, bool transaction)
         {
@@ -115,24 +115,19 @@ namespace Structure
                 LUMsearchApplication application;
                 if (this._useCatalogueCache)
                 {
-                    int cachedLangID;
-                    if (this._objectCache.ContainsKey(lsApplicationNodeID) && _objectCacheLanguages.TryGetValue(lsApplicationNodeID, out cachedLangID) && cachedLangID == langID)
+                    if (this._objectCache.ContainsKey(CacheKey(lsApplicationNodeID, langID)))
                     {
                         // Slot 0 of the statistics counts cache hits.
                         this._objectCacheStats[0]++;
-                        application = (LUMsearchApplication)this._objectCache.GetItem(lsApplicationNodeID);
+                        application = (LUMsearchApplication)this._objectCache.GetItem(CacheKey(lsApplicationNodeID, langID));
                     }
                     else
                     {
-                        // Slot 1 counts misses; the loaded object is stored under its node ID for
-                        // later calls when no entry exists for that ID yet.
+                        // Slot 1 counts misses; the loaded object is stored under its node ID and
+                        // language for later calls.
                         this._objectCacheStats[1]++;
                         application = GetLUMseachApplication(lsApplicationNodeID, langID, transaction);
-                        if (!this._objectCache.ContainsKey(lsApplicationNodeID))
-                        {
-                            this._objectCache.Add(lsApplicationNodeID, application);
-                            _objectCacheLanguages[lsApplicationNodeID] = langID;
-                        }
+                        this._objectCache.Add(CacheKey(lsApplicationNodeID, langID), application);
                     }
                 }
                 else
@@ -278,11 +273,6 @@ namespace Structure
         /// Cache to store loaded files lists and the file contents
         /// </summary>
         private static ContentCache _fileContentCache = new ContentCache();
-
-        /// <summary>
-        /// Language of each application stored in the object cache, keyed by node ID
-        /// </summary>
-        private readonly Dictionary<int, int> _objectCacheLanguages = new Dictionary<int, int>();
 
         #region Events
 
