@@ -25,56 +25,54 @@ namespace Structure
                 int selectedLanguageKey = ((Item)this.cmbLanguage.SelectedItem).Key;
 
                 // A slot matches only when its text box Name equals the argument exactly, and the
-                // comparison is case-sensitive. The Count check only skips a slot with no stored
-                // files at all. If the dictionary is non-empty but has no entry for the selected
-                // language, the indexer throws KeyNotFoundException. Callers should therefore ask
-                // only for slots that were set for the current language.
-                if (this.m_LangDepPDF1.Count > 0 && this.txtPDF1.Name == pdfTextBoxName)
+                // comparison is case-sensitive. A slot with no file for the selected language is
+                // skipped, so null is returned for it.
+                if (this.m_LangDepPDF1.ContainsKey(selectedLanguageKey) && this.txtPDF1.Name == pdfTextBoxName)
                 {
                     // The stored File object itself is returned, so changes the caller makes to it
                     // are seen by this panel.
                     return this.m_LangDepPDF1[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF2.Count > 0 && this.txtPDF2.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF2.ContainsKey(selectedLanguageKey) && this.txtPDF2.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF2[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF3.Count > 0 && this.txtPDF3.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF3.ContainsKey(selectedLanguageKey) && this.txtPDF3.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF3[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF4.Count > 0 && this.txtPDF4.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF4.ContainsKey(selectedLanguageKey) && this.txtPDF4.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF4[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF5.Count > 0 && this.txtPDF5.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF5.ContainsKey(selectedLanguageKey) && this.txtPDF5.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF5[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF6.Count > 0 && this.txtPDF6.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF6.ContainsKey(selectedLanguageKey) && this.txtPDF6.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF6[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF7.Count > 0 && this.txtPDF7.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF7.ContainsKey(selectedLanguageKey) && this.txtPDF7.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF7[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF8.Count > 0 && this.txtPDF8.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF8.ContainsKey(selectedLanguageKey) && this.txtPDF8.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF8[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF9.Count > 0 && this.txtPDF9.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF9.ContainsKey(selectedLanguageKey) && this.txtPDF9.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF9[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPDF10.Count > 0 && this.txtPDF10.Name == pdfTextBoxName)
+                else if (this.m_LangDepPDF10.ContainsKey(selectedLanguageKey) && this.txtPDF10.Name == pdfTextBoxName)
                 {
                     return this.m_LangDepPDF10[selectedLanguageKey];
                 }
             }
 
             // This is reached when no language is selected, when the name matches no pdf text box,
-            // or when the matching slot's dictionary is empty.
+            // or when the matching slot holds no file for the selected language.
             return null;
         }
 
@@ -508,58 +506,57 @@ namespace Structure
         public File GetAdditionalPictureValues(string pictureTextBoxName)
         {
             // This follows the same rules as GetPdfValues. It returns null without a selected
-            // language. A non-empty slot dictionary that lacks the selected key makes the indexer
-            // throw KeyNotFoundException.
+            // language or without a file for it in the slot.
             if (this.cmbLanguage.SelectedItem != null)
             {
                 int selectedLanguageKey = ((Item)this.cmbLanguage.SelectedItem).Key;
 
                 // The match is by control Name, not by InternalName. The caller must pass the Name
                 // of one of txtPic1 to txtPic10.
-                if (this.m_LangDepPic1.Count > 0 && this.txtPic1.Name == pictureTextBoxName)
+                if (this.m_LangDepPic1.ContainsKey(selectedLanguageKey) && this.txtPic1.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic1[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic2.Count > 0 && this.txtPic2.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic2.ContainsKey(selectedLanguageKey) && this.txtPic2.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic2[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic3.Count > 0 && this.txtPic3.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic3.ContainsKey(selectedLanguageKey) && this.txtPic3.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic3[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic4.Count > 0 && this.txtPic4.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic4.ContainsKey(selectedLanguageKey) && this.txtPic4.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic4[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic5.Count > 0 && this.txtPic5.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic5.ContainsKey(selectedLanguageKey) && this.txtPic5.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic5[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic6.Count > 0 && this.txtPic6.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic6.ContainsKey(selectedLanguageKey) && this.txtPic6.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic6[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic7.Count > 0 && this.txtPic7.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic7.ContainsKey(selectedLanguageKey) && this.txtPic7.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic7[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic8.Count > 0 && this.txtPic8.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic8.ContainsKey(selectedLanguageKey) && this.txtPic8.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic8[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic9.Count > 0 && this.txtPic9.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic9.ContainsKey(selectedLanguageKey) && this.txtPic9.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic9[selectedLanguageKey];
                 }
-                else if (this.m_LangDepPic10.Count > 0 && this.txtPic10.Name == pictureTextBoxName)
+                else if (this.m_LangDepPic10.ContainsKey(selectedLanguageKey) && this.txtPic10.Name == pictureTextBoxName)
                 {
                     return this.m_LangDepPic10[selectedLanguageKey];
                 }
             }
 
             // This is reached with no language selected, with an unknown box name, or when the
-            // matching slot has no stored pictures.
+            // matching slot has no picture for the selected language.
             return null;
         }
 

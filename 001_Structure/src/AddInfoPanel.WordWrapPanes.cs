@@ -14,7 +14,7 @@ namespace Structure
         /// <param name="tabPage">The tab page.</param>
         private void CreateWordWrapPanes(TabPage tabPage)
         {
-            var sizeWWP_x = 430;
+            var sizeWWP_x = 160;
             var sizeWWP_y = 150;
             var distanceBetweenLabels = 170;
             var positionValueOfLabel = 10;

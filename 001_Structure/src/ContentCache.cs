@@ -129,8 +129,8 @@ namespace Structure
             if (!m_Contents.ContainsKey(checkSum))
             {
                 m_Contents.Add(checkSum, item);
+                m_CurrentSize += item.ContentSize;
             }
-            m_CurrentSize += item.ContentSize;
 
             // Moving the checksum to the end marks it as most recently used.
             if (m_DeletionOrder.Contains(checkSum))

@@ -108,11 +108,11 @@ namespace Structure
 
                 List<Node> subNodes = GetSubNodes(modCombi.ID, (int)NodeType.Modification, transaction);
 
-                // Before the combi is rebuilt, every link of each current child Modification node
-                // is removed.
+                // Before the combi is rebuilt, its link to each current child Modification node is
+                // removed; the links of other parents to a shared modification stay.
                 foreach (Node delNode in subNodes)
                 {
-                    DeleteNodeLinks(delNode.Id, transaction);
+                    DeleteLink(modCombi.ID, StructureEnums.TableNames.Node, delNode.Id, StructureEnums.TableNames.Node, transaction);
                 }
 
                 //Delete Links 

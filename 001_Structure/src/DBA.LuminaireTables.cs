@@ -255,7 +255,7 @@ namespace Structure
  
                 // Hvis artiklen o overlapper de artikelstatus som skal ekskluderes.
 
-                else if (dt.Rows[i][4] != DBNull.Value && ((Convert.ToInt32(dt.Rows[i][4]) & maskExcluded) == maskExcluded))
+                else if (dt.Rows[i][4] != DBNull.Value && ((Convert.ToInt32(dt.Rows[i][4]) & maskExcluded) > 0))
                 {
                     dt.Rows.RemoveAt(i);
                 }
@@ -498,11 +498,11 @@ namespace Structure
 
             var parameters = new OleDatabaseCommandParameterCollection<OleDatabaseCommandParameter>();
             var langDepInfoTypeIdName = new OleDatabaseCommandParameter("LangDepInfoTypeID", System.Data.OleDb.OleDbType.Integer, 0);
-            var langDepInfoTypeIdNum = new OleDatabaseCommandParameter("LangDepInfoTypeIdNum", System.Data.OleDb.OleDbType.Integer, 1);
+            var langDepInfoTypeIdNum = new OleDatabaseCommandParameter("LangDepInfoTypeIDNum", System.Data.OleDb.OleDbType.Integer, 1);
             var nodeTypeId = new OleDatabaseCommandParameter("NodeTypeID", System.Data.OleDb.OleDbType.Integer, (int)EntityTypes.Article);
+            parameters.Add(nodeTypeId);
             parameters.Add(langDepInfoTypeIdName);
             parameters.Add(langDepInfoTypeIdNum);
-            parameters.Add(nodeTypeId);
 
             var dt = ExecuteDBQuery(query, parameters, transaction);
             // As in GetLuminaireTableWithoutStatus, a row is removed only when its status holds

@@ -129,74 +129,82 @@ WHERE ID=[ID:]";
 
         public int SaveModule(Module module)
         {
-            if (module.ID == -1)
+            try
             {
-                int geometryID;
-                int channelID;
+                if (module.ID == -1)
+                {
+                    int geometryID;
+                    int channelID;
 
-                // Everything from node creation to the last link runs in one transaction ended by
-                // EndTransaction; an exception before that point skips EndTransaction.
-                BeginTransaction();
-                module.ID = CreateNewNode(module.NodeType, module.NodeSubType, string.Empty, true);
-                // A new module is linked under node 3 as its parent, the same parent SaveFilter
-                // uses for filters; the check avoids creating a duplicate link.
-                if (!CheckLinkInDB(3, StructureEnums.TableNames.Node, module.ID, StructureEnums.TableNames.Node, true))
-                    CreateLink(3, StructureEnums.TableNames.Node, module.ID, StructureEnums.TableNames.Node);
-                SaveLangDepInfoList(module, true);
-                SaveInformationList(module, true);
-                foreach (Geometry geometry in module.Geometries)
-                {
-                    geometryID = geometry.ID;
-                    // Link-only geometries keep their existing ID and are only linked, not
-                    // written.
-                    if (!geometry.LinkOnly)
-                        geometryID = SaveGeometry(geometry, true);
-                    if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node, true))
-                        CreateLink(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node);
+                    // Everything from node creation to the last link runs in one transaction ended by
+                    // EndTransaction; an exception before that point rolls it back and is passed on.
+                    BeginTransaction();
+                    module.ID = CreateNewNode(module.NodeType, module.NodeSubType, string.Empty, true);
+                    // A new module is linked under node 3 as its parent, the same parent SaveFilter
+                    // uses for filters; the check avoids creating a duplicate link.
+                    if (!CheckLinkInDB(3, StructureEnums.TableNames.Node, module.ID, StructureEnums.TableNames.Node, true))
+                        CreateLink(3, StructureEnums.TableNames.Node, module.ID, StructureEnums.TableNames.Node);
+                    SaveLangDepInfoList(module, true);
+                    SaveInformationList(module, true);
+                    foreach (Geometry geometry in module.Geometries)
+                    {
+                        geometryID = geometry.ID;
+                        // Link-only geometries keep their existing ID and are only linked, not
+                        // written.
+                        if (!geometry.LinkOnly)
+                            geometryID = SaveGeometry(geometry, true);
+                        if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node, true))
+                            CreateLink(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node);
+                    }
+                    foreach (Channel channel in module.Channels)
+                    {
+                        channelID = SaveChannel(channel, true);
+                        if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node, true))
+                            CreateLink(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node);
+                    }
+                    EndTransaction();
+                    return module.ID;
                 }
-                foreach (Channel channel in module.Channels)
+                else
                 {
-                    channelID = SaveChannel(channel, true);
-                    if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node, true))
-                        CreateLink(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node);
+                    int geometryID;
+                    int channelID;
+
+
+                    BeginTransaction();
+                    // Existing language and info links are removed before the lists are saved again,
+                    // so the stored lists match the module exactly; removed entries are not kept.
+                    DeleteAllLangDepInfoLinks(module.ID, true);
+                    SaveLangDepInfoList(module, true);
+                    DeleteAllInfoLinks(module.ID, true);
+                    SaveInformationList(module, true);
+                    // All child node links go before the loops relink the current geometries and
+                    // channels, so children dropped from the module lose their link; CleanUpDatabase
+                    // afterwards runs inside the same transaction.
+                    DeleteAllNodeLinks(module.ID, true);
+                    foreach (Geometry geometry in module.Geometries)
+                    {
+                        geometryID = geometry.ID;
+                        if (!geometry.LinkOnly)
+                            geometryID = SaveGeometry(geometry, true);
+                        if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node, true))
+                            CreateLink(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node);
+                    }
+                    foreach (Channel channel in module.Channels)
+                    {
+                        channelID = SaveChannel(channel, true);
+                        if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node, true))
+                            CreateLink(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node);
+                    }
+                    CleanUpDatabase(true);
+                    EndTransaction();
+                    return module.ID;
                 }
-                EndTransaction();
-                return module.ID;
             }
-            else
+            catch
             {
-                int geometryID;
-                int channelID;
-
-
-                BeginTransaction();
-                // Existing language and info links are removed before the lists are saved again,
-                // so the stored lists match the module exactly; removed entries are not kept.
-                DeleteAllLangDepInfoLinks(module.ID, true);
-                SaveLangDepInfoList(module, true);
-                DeleteAllInfoLinks(module.ID, true);
-                SaveInformationList(module, true);
-                // All child node links go before the loops relink the current geometries and
-                // channels, so children dropped from the module lose their link; CleanUpDatabase
-                // afterwards runs inside the same transaction.
-                DeleteAllNodeLinks(module.ID, true);
-                foreach (Geometry geometry in module.Geometries)
-                {
-                    geometryID = geometry.ID;
-                    if (!geometry.LinkOnly)
-                        geometryID = SaveGeometry(geometry, true);
-                    if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node, true))
-                        CreateLink(module.ID, StructureEnums.TableNames.Node, geometryID, StructureEnums.TableNames.Node);
-                }
-                foreach (Channel channel in module.Channels)
-                {
-                    channelID = SaveChannel(channel, true);
-                    if (!CheckLinkInDB(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node, true))
-                        CreateLink(module.ID, StructureEnums.TableNames.Node, channelID, StructureEnums.TableNames.Node);
-                }
-                CleanUpDatabase(true);
-                EndTransaction();
-                return module.ID;
+                RollBackTransaction();
+                throw;
             }
         }
 
@@ -372,18 +380,26 @@ WHERE ID=[ID:]";
             if (DBMSType == StructureEnums.DatabaseTypes.PostgreSQL)
             {
                 BeginTransaction();
-                string licensee = ToolLicense.GetLicensee((string)ToolSettingsAccess.GetOption("LicenseKey")).ToUpper();
-                // Embedded values are escaped by doubling single quotes because the raw call takes
-                // no parameters; the role name here must match the one granted below, so both
-                // steps trim the user name and prefix the upper-cased licensee the same way.
-                string cmdText = "SELECT create_user_log('" + (licensee + "_" + userName.Trim()).Replace("'", "''") + "','" + password.Trim().Replace("'", "''") + "','" + Application.ProductVersion + "');";
-                _dbi.ExecuteDBNonQueryRaw(cmdText, true);
-                cmdText = "GRANT \"Users_" + licensee.Replace("\"", "\"\"") + "\" TO \"" + (licensee + "_" + userName.Trim()).Replace("\"", "\"\"") + "\"";
-                // The role name is built as licensee plus underscore plus the trimmed user name,
-                // the same pattern GetUserTable lists with LIKE; double quotes are doubled so the
-                // name stays one quoted identifier.
-                _dbi.ExecuteDBNonQueryRaw(cmdText, true);
-                EndTransaction();
+                try
+                {
+                    string licensee = ToolLicense.GetLicensee((string)ToolSettingsAccess.GetOption("LicenseKey")).ToUpper();
+                    // Embedded values are escaped by doubling single quotes because the raw call takes
+                    // no parameters; the role name here must match the one granted below, so both
+                    // steps trim the user name and prefix the upper-cased licensee the same way.
+                    string cmdText = "SELECT create_user_log('" + (licensee + "_" + userName.Trim()).Replace("'", "''") + "','" + password.Trim().Replace("'", "''") + "','" + Application.ProductVersion + "');";
+                    _dbi.ExecuteDBNonQueryRaw(cmdText, true);
+                    cmdText = "GRANT \"Users_" + licensee.Replace("\"", "\"\"") + "\" TO \"" + (licensee + "_" + userName.Trim()).Replace("\"", "\"\"") + "\"";
+                    // The role name is built as licensee plus underscore plus the trimmed user name,
+                    // the same pattern GetUserTable lists with LIKE; double quotes are doubled so the
+                    // name stays one quoted identifier.
+                    _dbi.ExecuteDBNonQueryRaw(cmdText, true);
+                    EndTransaction();
+                }
+                catch
+                {
+                    RollBackTransaction();
+                    throw;
+                }
             }
         }
         public void ChangeUserPassword(string userName, string password)

@@ -247,9 +247,21 @@ namespace Structure
 					}
 					break;
 				case "GeometryOptionals":
+				case "LampOptionals":
 					switch (childType)
 					{
 						case "Geometry":
+							retValue = true;
+							break;
+						default:
+							retValue = false;
+							break;
+					}
+					break;
+				case "FileCombi":
+					switch (childType)
+					{
+						case "File":
 							retValue = true;
 							break;
 						default:

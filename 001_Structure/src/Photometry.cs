@@ -136,10 +136,7 @@ namespace Structure
             if (!System.IO.File.Exists(fileName))
                 throw new FileNotFoundException();
 
-            // Non-ASCII characters in the file turn into '?' here, because ASCIIEncoding replaces
-            // anything above 0x7F.
-            ASCIIEncoding encoding = new ASCIIEncoding();
-            return encoding.GetBytes(System.IO.File.ReadAllText(fileName));
+            return System.IO.File.ReadAllBytes(fileName);
         }
 
         /// <summary>
@@ -288,9 +285,10 @@ namespace Structure
             catch (Exception)
             {
                 // The flag is set on failure so that finally skips EndTransaction once the
-                // transaction has been rolled back.
+                // transaction has been rolled back; the error then goes on to the caller.
                 success = true;
                 dba.RollBackTransaction();
+                throw;
             }
             finally
             {

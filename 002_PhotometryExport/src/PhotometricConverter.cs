@@ -546,8 +546,6 @@ namespace PhotometryExport
             if (!string.IsNullOrEmpty(fileName))
             {
                 FileName = fileName;
-                // Reading as text and re-encoding as ASCII turns any non-ASCII character into '?'
-                // in the byte copy.
                 _binaryFileData = ReadPhotometryFileAsByteArray(fileName);
                 _textFileContent = ReadPhotometryFileAsStringArray(fileName);
             }
@@ -570,12 +568,11 @@ namespace PhotometryExport
         private static byte[] ReadPhotometryFileAsByteArray(string fileName)
         {
             byte[] resultByteArray;
-            ASCIIEncoding asciiEncoding = new ASCIIEncoding();
 
             if (fileName == string.Empty) { throw new ArgumentException(); }
             if (fileName == null) { throw new ArgumentNullException(); }
             if (!File.Exists(fileName)) { throw new FileNotFoundException(); }
-            resultByteArray = asciiEncoding.GetBytes(File.ReadAllText(fileName));
+            resultByteArray = File.ReadAllBytes(fileName);
             return resultByteArray;
         }
 

@@ -41,6 +41,10 @@ namespace BackEnd.Tests.LandenoPhotometryTools
             Assert.Equal(LdtSymmetry.C90ToC270Mirrored, reread.Symmetry);
             Assert.Equal(new float[] { 120, 130, 140, 130, 120, 110, 100, 110 }, FirstValues(reread));
             Assert.Equal(ldt.IValues, reread.IValues);
+            // Trimmed to its symmetry, the turned data keeps the planes up to C270 that the writer reads.
+            var intensities = ldt.GetFormatedLines().Where(line => line.Item1 == "30").ToList();
+            ldt.CorrectSymmetry();
+            Assert.Equal(intensities, ldt.GetFormatedLines().Where(line => line.Item1 == "30"));
         }
 
         [Fact]

@@ -71,6 +71,11 @@ namespace BackEnd.Tests.Structure
             var modifications = new ModificationCombi();
             modifications.Modifications.Add(new Modification { ReferenceNodeId = accessoryId });
             int modificationsId = Dba.SaveModificationCombi(modifications, false);
+            // A second combi links the same modification; saving the first one again keeps that link.
+            var shared = new ModificationCombi();
+            shared.Modifications.Add(new Modification { ID = modifications.Modifications[0].ID, LinkOnly = true });
+            int sharedId = Dba.SaveModificationCombi(shared, false);
+            Dba.SaveModificationCombi(modifications, false);
             var manufacturer = new ManufacturerInfo();
             manufacturer.SetName(0, "Landeno");
             manufacturer.SetLogo(0, new File(new byte[] { 4, 5 }) { FileName = "logo.png", FileCategory = (int)FileCategory.Image, NodeSubType = (int)EntryTypeSub.ManufacturerLogo });
@@ -85,6 +90,7 @@ namespace BackEnd.Tests.Structure
             DataRow row = Dba.GetAccessoryList(1, false).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { accessoryId, "Filter rot", "F-1" }, new[] { row["ID"], row["Name"], row["Number"] });
             Assert.Equal(accessoryId, Dba.GetModificationCombi(modificationsId, false).Modifications.Single().ReferenceNodeId);
+            Assert.Equal(accessoryId, Dba.GetModificationCombi(sharedId, false).Modifications.Single().ReferenceNodeId);
             // An empty combination writes no accessory row; the next one still gets an ID of its own.
             int empty = Dba.SaveAccessoryCombination(new List<int>(), false, false);
             Assert.NotEqual(empty, Dba.SaveAccessoryCombination(new List<int> { accessoryId }, false, false));
@@ -113,17 +119,26 @@ namespace BackEnd.Tests.Structure
         }
 
         [Fact]
-        public void MarkersBindByNameIgnoringCaseAtEveryOccurrence()
+        public void MarkersBindByNameAtEveryOccurrence()
         {
             int id = SaveArticle("A-1");
             int geometryId = Dba.GetLuminaireUsingFileCache(id, 0).Geometries.Single().ID;
 
-            // [LangDepInfoTypeIDNum:] is given as "LangDepInfoTypeIdNum".
             DataRow row = Dba.GetLuminaireTableWithoutStatusOrderBy(ArticleStatus.Obsolet, "ArticleNumber", false).Rows.Cast<DataRow>().Single();
             Assert.Equal("A-1 number", row["ArticleNumber"]);
             // [nodeType:] and [nodeSubType:] stand twice each.
             Assert.Equal(id, Dba.GetParentNodes(geometryId, NodeTypes.Article, false).Single().Id);
             Assert.Empty(Dba.GetParentNodes(geometryId, NodeTypes.GeometryCombi, false));
+        }
+
+        [Fact]
+        public void LuminaireTableByStatusDropsTheArticlesSharingAnExcludedStatus()
+        {
+            int id = SaveArticle("A-1");
+            Dba.SaveArticleStatus(id, (int)ArticleStatus.lightEmitting, false);
+            var none = new List<ArticleStatus>();
+            Assert.Single(Dba.GetLuminaireTableByStatus(none, none, false).Rows);
+            Assert.Empty(Dba.GetLuminaireTableByStatus(none, new List<ArticleStatus> { ArticleStatus.lightEmitting, ArticleStatus.Obsolet }, false).Rows);
         }
 
         [Fact]
@@ -199,6 +214,12 @@ namespace BackEnd.Tests.Structure
             // SaveLamp rolls its own transaction back when a reference is missing.
             Assert.Equal(-1, Dba.SaveLamp(new LampGeometry { LampData = new LampDataObj(), LampTypeID = 99 }, true));
             Assert.Equal(0, Dba.GetNoNodesByType(NodeTypes.Lamp, false));
+
+            // So does SaveModule, and it passes the error on: the geometry to update is not there.
+            var module = new Module { NodeSubType = 1 };
+            module.Geometries.Add(new Geometry { ID = 999, NodeSubType = 1, GeoData = new GeometryData { ID = 999 } });
+            Assert.ThrowsAny<Exception>(() => Dba.SaveModule(module));
+            Assert.Equal(0, Dba.GetNoNodesByType(NodeTypes.Module, false));
         }
     }
 }

@@ -137,6 +137,8 @@ namespace BackEnd.Tests.Structure
             File ldc = dba.GetFile(ldcId, false);
             Assert.Equal("leo_abs.ldt", ldc.FileName);
             Assert.Equal(PhotometryMeasurementType.C12, Photometry.GetPhotometryType(ldc.BinaryContent, ldc.FileName));
+            // A name without a dot can't take the suffix; the error reaches the caller.
+            Assert.ThrowsAny<System.Exception>(() => Photometry.SetAbsoluteLdtIndicator(new File(ldc.BinaryContent) { FileName = "leoldt" }, dba));
             // AbsolutePhotometryFixer: the sports info moves from the equipment to its lamp.
             Assert.Equal(fakeId, Value(dba, "SELECT ParentID FROM LanguageDependentInfoLink WHERE ChildID=500"));
             // MultipleUsedFakelampFixer: combi 53 gets a copy of the fake lamp, 52 keeps it.

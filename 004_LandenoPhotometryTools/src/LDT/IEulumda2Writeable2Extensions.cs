@@ -50,10 +50,11 @@ namespace Landeno.PhotometryTools.LDT
                 case LdtSymmetry.C0ToC180Mirrored:
                 case LdtSymmetry.C90ToC270Mirrored:
                     { 
-                        // topIndex is the index of the C180 plane, e.g. DeltaC 15 gives 12, and
-                        // the planes and curves from 0 through 12 are kept. A DeltaC of zero makes
-                        // the division infinite and Convert.ToInt16 throws.
-                        short topIndex = Convert.ToInt16(Math.Ceiling(180.0 / that.DeltaC));
+                        // topIndex is the index of the last plane the writer reads: C180 for the
+                        // C0-C180 half, C270 for the C90-C270 half, e.g. DeltaC 15 gives 12 or 18,
+                        // and the planes and curves from 0 through it are kept. A DeltaC of zero
+                        // makes the division infinite and Convert.ToInt16 throws.
+                        short topIndex = Convert.ToInt16(Math.Ceiling((that.Symmetry == LdtSymmetry.C90ToC270Mirrored ? 270.0 : 180.0) / that.DeltaC));
                         // The planes and curves are filtered by the same index test so that plane
                         // i stays paired with curve i.
                         that.CPlanes = that.CPlanes.Where((angle, index) => (index <= topIndex)).ToArray();
