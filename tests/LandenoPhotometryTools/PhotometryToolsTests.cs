@@ -66,6 +66,10 @@ namespace BackEnd.Tests.LandenoPhotometryTools
             var tilted = File.ReadAllLines(Data("c0c180.ies")).SelectMany(line => line == "TILT=NONE" ? new[] { "TILT=INCLUDE", "1", "3", "0 45 90", "1 0.9 0.8" } : new[] { line }).ToList();
             IESData read = IESFile.Read(tilted);
             Assert.Equal(new[] { ies.CPlanes, ies.IValues }, new[] { read.CPlanes, read.IValues });
+            // Turned by 90 degrees, C0 and C180 take the values of C90 and C90 those of C0.
+            var turned = File.ReadAllLines(Data("c0c180.ies")).ToList();
+            Assert.True(new PhotometricIESFunctions().RotateBy90(ref turned));
+            Assert.Equal(new float[] { 110, 85, 11, 100, 80, 10, 110, 85, 11 }, IESFile.Read(turned).IValues);
         }
 
         [Fact]

@@ -220,9 +220,9 @@ namespace Landeno.PhotometryTools.IES
                 position++;
                 count++;
                 }
-            // Second half: walks back from the last plane for count+1 entries. With 5 planes this
-            // adds 4,3,2,1, giving 7 planes from an input of 5.
-            for(var i = originHorizontalAngleValues.Count-1;i>originHorizontalAngleValues.Count-count-1-1;i--)
+            // Second half: walks from plane 1 up to the middle plane again, so the turned half
+            // has as many planes as the unchanged angle line names. With 5 planes: 2,1,0,1,2.
+            for(var i = 1;i<=originHorizontalAngleValues.Count/2;i++)
                 {
                 newDictionary.Add(position,originHorizontalAngleValues[i]);
                 position++;
