@@ -210,15 +210,13 @@ namespace Landeno.PhotometryTools.IES
                 return ldcLines;
                 }
             var position = 0;
-            var count = 0;
             // First half: walks from the middle plane back to plane 0. Example with 5 planes:
-            // indices 2,1,0, so count is 3.
+            // indices 2,1,0.
             for(var i = originHorizontalAngleValues.Count/2;i>=0;i--)
                 {
 
                 newDictionary.Add(position,originHorizontalAngleValues[i]);
                 position++;
-                count++;
                 }
             // Second half: walks from plane 1 up to the middle plane again, so the turned half
             // has as many planes as the unchanged angle line names. With 5 planes: 2,1,0,1,2.
